@@ -40,7 +40,8 @@ public class ChengJiuInfo : CellDataInfo
 
     public void Open(XmlElement zhaopinElm)
     {
-
+        ChengJiuType = (ChengJiuType)int.Parse(zhaopinElm.GetAttribute("type"));
+        IsFinish = int.Parse(zhaopinElm.GetAttribute("isfinish")) == 1;
     }
 
     public long GetCurValue()

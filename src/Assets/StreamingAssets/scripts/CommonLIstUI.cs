@@ -82,7 +82,7 @@ public class CommonLIstUI : MonoBehaviour, IUIManager
     /// <summary>
     /// 顶部按钮 多选按钮的点击
     /// </summary>
-    private void MulSelClick()
+    public void MulSelClick()
     {
         if(commonListUIInfo.onMulClickDelegate != null) {
             commonListUIInfo.onMulClickDelegate(commonListUIInfo.cellDataInfoList.Count);

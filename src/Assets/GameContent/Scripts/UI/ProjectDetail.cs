@@ -104,7 +104,7 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
     	//员工
     	int meisuMaxNeed = 0;
     	int chengxuMaxNeed = 0;
-    	int cullent = curProjectInfo.GetPeoNum(out meisuMaxNeed, out chengxuMaxNeed);
+    	int cullent = curProjectInfo.GetPeoNum(ref meisuMaxNeed, ref chengxuMaxNeed);
     	string curCurStr = string.Format(initstr,LgManager.GetLgById(99), LgManager.GetPeoPleNumLg(meisuMaxNeed));
     	string curCurStr2 = string.Format(initstr,LgManager.GetLgById(100), LgManager.GetPeoPleNumLg(chengxuMaxNeed));
     	meisupeoText.text = curCurStr;
@@ -139,7 +139,7 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
     public int EditNameClick(int type, string newName){
         if(type == 0){
             tempEditName = newName;
-            PopBoxInfo info = new PopBoxInfo();
+            PopBoxInfo info = new PopBoxInfo(string.Empty);
             info.des = LgManager.GetLgById(120);
             info.btnTitle[0] = LgManager.GetLgById(2);
             info.btnTitle[1] = LgManager.GetLgById(3);
@@ -250,7 +250,7 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
             return;
         }else if(curFuncType == 1){
             string projectNameStr = LgManager.GetProjectName(curProjectInfo);
-            PopBoxInfo box = new PopBoxInfo();
+            PopBoxInfo box = new PopBoxInfo(string.Empty);
             box.minNum = minnum;
             box.maxNum = maxnum;
             box.des = AddMulNumDes(minnum,maxnum);
@@ -305,7 +305,7 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
         }
         string projectName = LgManager.GetProjectName(curProjectInfo);
         if(curFuncType == 0){
-            PopBoxInfo box = new PopBoxInfo();
+            PopBoxInfo box = new PopBoxInfo(string.Empty);
             box.des = string.Format(LgManager.GetLgById(91), curClickPeoPleInfo.PeoTypeStr(), curClickPeoPleInfo.GetName(), projectName);
             box.btnTitle[0] = LgManager.GetLgById(2);
             box.btnTitle[1] = LgManager.GetLgById(3);

@@ -51,6 +51,9 @@ public static class GlobaleData
 	  public const int WeekNum = 7;
       // 暂定
       public const int MaxFileCount = 20;
+      public const string platform_tapTap = "https://apps.example/tap/store";
+      public const string platform_AppStore = "https://apps.example/ios/store";
+      public const string platform_haoyou = "https://apps.example/hy/store";
 
 
     public static Color GetUIColor(UIColor type)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Game;
 using System.Xml;
 using System.Text;
 
@@ -51,7 +50,7 @@ public class ZhaoPinInfo : CellDataInfo
 
     public int GetCost()
     {
-        int year = GameDataManager.GetTimeInfo().year;
+        int year = Game.GameDataManager.GetTimeInfo().year;
         year = Mathf.Min(1, 20);
 
         int cost = year * 5000;
@@ -96,7 +95,7 @@ public class ZhaoPinInfo : CellDataInfo
 
     public static int GetZhaopinSaveCount()
     {
-        TimeInfo info = GameDataManager.GetTimeInfo();
+        TimeInfo info = Game.GameDataManager.GetTimeInfo();
         int y = info.year * 2;
         y = Mathf.Min(y, 50);
         int num = 10 + y;
@@ -108,7 +107,7 @@ public class ZhaoPinInfo : CellDataInfo
         if (0 < this.Time)
         {
             int num = GetZhaopinSaveCount();
-            TimeInfo info = GameDataManager.GetTimeInfo();
+            TimeInfo info = Game.GameDataManager.GetTimeInfo();
             float rate = info.year * 0.01f;
             rate = Mathf.Min(rate, 0.4f);
 
@@ -430,7 +429,7 @@ public class ZhaoPinInfo : CellDataInfo
         useMaxWages = Mathf.Min(maxwage, useMaxWages);
         useMaxWages = Mathf.Max(useMinWages + interval, useMaxWages);
 
-        int hotelSheng = GameDataManager.HotelShengWang;
+        int hotelSheng = Game.GameDataManager.HotelShengWang;
         hotelSheng = Mathf.Min(hotelSheng, 120);
         float sheng = 1f + hotelSheng*0.1f;
         sheng = Mathf.Max(sheng, 0.6f);

@@ -1,0 +1,111 @@
+// Stand-in for Unity's UI widgets (UnityEngine.UI): the values and events the game uses; no rendering, no layout.
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public struct ColorBlock
+    {
+        public Color normalColor, highlightedColor, pressedColor, disabledColor;
+        public float colorMultiplier;
+    }
+
+    public class Text : MonoBehaviour
+    {
+        string content = "";
+
+        public string text { get => content; set => content = value ?? ""; }
+        public Color color { get; set; } = new Color(0, 0, 0, 1);
+        public int fontSize { get; set; } = 14;
+
+        // One line per '\n'-separated line of text, each as high as the font size makes it.
+        public float preferredHeight => (content.Length == 0 ? 0 : content.Split('\n').Length) * Mathf.Ceil(fontSize * 1.15f);
+    }
+
+    public class Image : MonoBehaviour
+    {
+        public Sprite sprite { get; set; }
+    }
+
+    public class Button : MonoBehaviour
+    {
+        public UnityEvent onClick { get; } = new UnityEvent();
+        public bool interactable { get; set; } = true;
+        public ColorBlock colors { get; set; }
+    }
+
+    public class Toggle : MonoBehaviour
+    {
+        public bool isOn { get; set; }
+    }
+
+    public class InputField : MonoBehaviour
+    {
+        string content = "";
+
+        public string text { get => content; set => content = value ?? ""; }
+        public UnityEvent<string> onEndEdit { get; } = new UnityEvent<string>();
+    }
+
+    public class Slider : MonoBehaviour
+    {
+        float min, max = 1, current;
+
+        public UnityEvent<float> onValueChanged { get; } = new UnityEvent<float>();
+        public float minValue { get => min; set { min = value; this.value = current; } }
+        public float maxValue { get => max; set { max = value; this.value = current; } }
+
+        public float value
+        {
+            get => current;
+            set
+            {
+                float v = value < min ? min : value > max ? max : value;
+                if (v == current) return;
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class Dropdown : MonoBehaviour
+    {
+        public class OptionData
+        {
+            public string text { get; set; }
+        }
+
+        int current;
+        Text caption;
+
+        public List<OptionData> options { get; } = new List<OptionData>();
+        public UnityEvent<int> onValueChanged { get; } = new UnityEvent<int>();
+        public Text captionText => caption ??= transform.Find("Label").GetComponent<Text>();
+
+        public int value
+        {
+            get => current;
+            set
+            {
+                if (value == current) return;
+                current = value;
+                if (current >= 0 && current < options.Count) captionText.text = options[current].text;
+                onValueChanged.Invoke(current);
+            }
+        }
+    }
+
+    public class ScrollRect : MonoBehaviour
+    {
+        RectTransform contentTransform;
+
+        public RectTransform content => contentTransform ??= (RectTransform)transform.Find("Content");
+        public Vector2 normalizedPosition { get; set; }
+        public UnityEvent<Vector2> onValueChanged { get; } = new UnityEvent<Vector2>();
+    }
+
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
+    }
+}
