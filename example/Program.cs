@@ -71,6 +71,11 @@ static class Program
             Console.WriteLine("unknown command: " + line);
             return 1;
         }
+        if (!target.gameObject.activeInHierarchy)
+        {
+            Console.WriteLine("not shown: " + call[0]);
+            return 1;
+        }
         int argCount = arg == null ? 0 : 1;
         MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == call[1] && m.GetParameters().Length == argCount);
