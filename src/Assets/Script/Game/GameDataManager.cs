@@ -1020,7 +1020,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
             HotelMoney,//酒店资金
             HotelShengWang,//酒店声望
             Day,//游戏当天
-            dateTime.ToString("yyyy-MM-dd hh:mm:ss"), //保存时间
+            dateTime.ToString("yyyy-MM-dd HH:mm:ss"), //保存时间
             dateTime.ToFileTime(),
             GlobaleData.GetQQString(),
 
