@@ -97,6 +97,7 @@ public class DianMingZhouEvent : GameEvent
                 Game.Instance.PopBox.Show(info);
                 Game.TurnBased.IsPause = true;
                 Game.GameDataManager.ChengJiuM.AddFeiQiuCount();
+                Game.GameDataManager.SaveChengJiu();
             }
             else if (2 <= helpCount && Random.Range(0, 100) < 90)
             {

@@ -60,7 +60,7 @@ public class PopulargGameEvent : GameEvent
             info.title = "";
             info.des   = string.Format(LgManager.GetLgById(242), LgManager.GetMoneyStr(tempMoney));
             info.btnTitle[0] = LgManager.GetLgById(245);
-            info.btnTitle[1] = LgManager.GetLgById(244);
+            info.btnTitle[1] = string.Format(LgManager.GetLgById(244), LgManager.GetMoneyStr(tempMoney));
             info.btnTitle[2] = LgManager.GetLgById(243);
 
             info.isReport      = true;
