@@ -29,7 +29,7 @@ public class LgManagerTests
         (213, 0), (214, 0), (215, 0), (216, 1), (217, 0), (218, 0), (219, 0), (220, 0), (221, 4), (222, 0),
         (223, 0), (224, 1), (225, 1), (226, 0), (227, 0), (228, 1), (229, 0), (230, 0), (231, 0), (232, 0),
         (233, 0), (234, 1), (235, 1), (236, 1), (237, 1), (237, 0), (238, 3), (239, 1), (240, 3), (241, 1),
-        (242, 1), (243, 0), (244, 1), (244, 0), (245, 0), (246, 1), (247, 0), (248, 0), (249, 0), (250, 0),
+        (242, 1), (243, 0), (244, 1), (245, 0), (246, 1), (247, 0), (248, 0), (249, 0), (250, 0),
         (251, 2), (252, 0), (253, 0), (254, 0), (255, 0), (256, 1), (257, 1), (258, 1), (259, 0), (260, 0),
         (261, 0), (262, 0), (263, 0), (264, 0), (265, 5), (266, 0), (267, 2), (268, 0), (269, 1), (270, 0),
         (271, 0), (272, 4), (273, 0), (274, 0), (279, 0), (280, 0), (281, 0), (282, 0), (283, 0), (284, 1),
@@ -44,9 +44,8 @@ public class LgManagerTests
     };
 
     // Ids whose plain (unformatted) use is a misuse in the sources, while another caller
-    // formats them: 115 (BaohufeiEvent button, a date elsewhere) and 244 (PopulargGameEvent
-    // button, the version line "{0}" in MainUI). Their formatted callers decide.
-    static readonly HashSet<int> PlainMisuse = new HashSet<int> { 115, 244 };
+    // formats them: 115 (BaohufeiEvent button, a date elsewhere). Its formatted callers decide.
+    static readonly HashSet<int> PlainMisuse = new HashSet<int> { 115 };
 
     static void AssertFits(string what, int id, string text, int args)
     {
