@@ -16,10 +16,9 @@ namespace UnityEngine.UI
 
         public string text { get => content; set => content = value ?? ""; }
         public Color color { get; set; } = new Color(0, 0, 0, 1);
-        public int fontSize { get; set; } = 14;
 
-        // One line per '\n'-separated line of text, each as high as the font size makes it.
-        public float preferredHeight => (content.Length == 0 ? 0 : content.Split('\n').Length) * Mathf.Ceil(fontSize * 1.15f);
+        // One line's height per '\n'-separated line of text.
+        public float preferredHeight => (content.Length == 0 ? 0 : content.Split('\n').Length) * 17f;
     }
 
     public class Image : MonoBehaviour
