@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -24,11 +23,7 @@ public class CompanySaveReportTests
 
     static string SlotPath(int index) => Path.Combine(Application.persistentDataPath, "studio_" + index + ".xml");
 
-    static void Press(string path)
-    {
-        EventSystem.current.SetSelectedGameObject(GameObject.Find(path));
-        At<Button>(path).onClick.Invoke();
-    }
+    static void Press(string path) => Scene.Press(path);
 
     static string Cells(string listPath)
     {
@@ -40,15 +35,7 @@ public class CompanySaveReportTests
     static Game NewGame()
     {
         UnityEngine.Random.InitState(7);
-        Game game = Scene.Load();
-        game.MainUI.Begin();
-        for (int i = 0; i < 4; i++)
-        {
-            game.PopBox.BtnClickEvent(0);
-        }
-        At<InputField>("Game/inputUI/plane/inputNode/InputField").text = "卡卡";
-        game.InputUI.BtnClickEvent(0);
-        return game;
+        return Scene.NewGame("卡卡");
     }
 
     // 让时间走 n 天, 弹框一律选第二个按钮

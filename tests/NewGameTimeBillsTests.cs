@@ -12,18 +12,7 @@ public class NewGameTimeBillsTests
     static InputField NameField => GameObject.Find("Game/inputUI/plane/inputNode/InputField").GetComponent<InputField>();
     static string SavePath => Application.persistentDataPath + "/studio_0.xml";
 
-    static Game NewGame(string name = "青柠")
-    {
-        Game game = Scene.Load();
-        game.MainUI.Begin();
-        for (int i = 0; i < 4; i++)
-        {
-            game.PopBox.BtnClickEvent(0);
-        }
-        NameField.text = name;
-        game.InputUI.BtnClickEvent(0);
-        return game;
-    }
+    static Game NewGame(string name = "青柠") => Scene.NewGame(name);
 
     static bool BillShown(Game game) => game.PopBox.IsShowIng() && Txt("Game/popBox/plane/title") == Lg(159);
 

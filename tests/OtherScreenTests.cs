@@ -8,14 +8,7 @@ public class OtherScreenTests
 {
     private static Game NewGame()
     {
-        Game game = Scene.Load();
-        game.MainUI.Begin();
-        for (int i = 0; i < 4; i++)
-        {
-            game.PopBox.BtnClickEvent(0);
-        }
-        game.InputUI.RandomName();
-        game.InputUI.BtnClickEvent(0);
+        Game game = Scene.NewGame();
         Scene.Frames(1);
         return game;
     }

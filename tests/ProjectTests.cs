@@ -11,16 +11,8 @@ public class ProjectTests
 {
     static Game NewGame()
     {
-        Game game = Scene.Load();
         UnityEngine.Random.InitState(7);
-        game.MainUI.Begin();
-        for (int i = 0; i < 4; i++)
-        {
-            game.PopBox.BtnClickEvent(0);
-        }
-        game.InputUI.RandomName();
-        game.InputUI.BtnClickEvent(0);
-        return game;
+        return Scene.NewGame();
     }
 
     static PeopleInfo Hire(PeopleType type)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,26 +12,14 @@ public class RecruitmentStaffTests
 
     static Game NewGame(int seed = 5)
     {
-        Game game = Scene.Load();
-        game.MainUI.Begin();
-        for (int i = 0; i < 4; i++)
-        {
-            game.PopBox.BtnClickEvent(0);
-        }
-        game.InputUI.RandomName();
-        game.InputUI.BtnClickEvent(0);
+        Game game = Scene.NewGame();
         UnityEngine.Random.InitState(seed);
         return game;
     }
 
     static string T(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
-    static void Press(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        EventSystem.current.SetSelectedGameObject(go);
-        go.GetComponent<Button>().onClick.Invoke();
-    }
+    static void Press(string path) => Scene.Press(path);
 
     static void Type(string field, string value)
     {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -33,6 +35,40 @@ public static class Scene
         go.AddComponent<MusicManager>();
         EngineLoop.RunFrame();
         return Game.Instance;
+    }
+
+    // 新游戏: 新手指引四步, 工作室名 (null 时随机起名), 确定
+    public static Game NewGame(string name = null)
+    {
+        Game game = Load();
+        game.MainUI.Begin();
+        for (int i = 0; i < 4; i++)
+        {
+            game.PopBox.BtnClickEvent(0);
+        }
+        if (name == null)
+        {
+            game.InputUI.RandomName();
+        }
+        else
+        {
+            GameObject.Find("Game/inputUI/plane/inputNode/InputField").GetComponent<InputField>().text = name;
+        }
+        game.InputUI.BtnClickEvent(0);
+        return game;
+    }
+
+    public static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<Text>().text;
+    }
+
+    // 按下按钮: 成为当前选中的物体, 然后触发 onClick
+    public static void Press(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        EventSystem.current.SetSelectedGameObject(go);
+        go.GetComponent<Button>().onClick.Invoke();
     }
 
     public static void Frames(int n)
