@@ -443,10 +443,10 @@ public static class LgManager
     // 评价：星级 + 评语
     public static string GetScoreInfo(int score, int scoreId)
     {
-        string[] list = scoreTexts[ScoreRow(score)];
-        int index = ((scoreId % list.Length) + list.Length) % list.Length;
-        int stars = ScoreRow(score) + 1;
-        return string.Format("{0}{1} {2}", new string('★', stars), new string('☆', 5 - stars), list[index]);
+        int row = ScoreRow(score);
+        string[] list = scoreTexts[row];
+        int stars = row + 1;
+        return string.Format("{0}{1} {2}", new string('★', stars), new string('☆', 5 - stars), list[Wrap(scoreId, list.Length)]);
     }
 
     public static int RandomScoreIndex(int score)
