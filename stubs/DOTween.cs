@@ -52,15 +52,9 @@ namespace DG.Tweening
             return s;
         }
 
-        public static int Kill(object targetOrId, bool complete = false)
+        public static int Kill(object targetOrId, bool complete)
         {
-            List<Sequence> killed = sequences.Where(s => Equals(s.id, targetOrId)).ToList();
-            foreach (Sequence s in killed)
-            {
-                sequences.Remove(s);
-                if (complete) s.RunUntil(double.MaxValue);
-            }
-            return killed.Count;
+            return sequences.RemoveAll(s => Equals(s.id, targetOrId));
         }
 
         internal static void Advance(double now)

@@ -29,9 +29,8 @@ namespace UnityEngine
 
         public static implicit operator bool(Object exists) => !ReferenceEquals(exists, null) && exists.Alive;
 
-        public static T Instantiate<T>(T original) where T : Object => EngineLoop.Copy(original, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => EngineLoop.Copy(original, parent);
-        public static void Destroy(Object obj) => EngineLoop.Destroy(obj);
+        public static T Instantiate<T>(T original) where T : Object => EngineLoop.Copy(original);
+        public static void Destroy(GameObject obj) => EngineLoop.Destroy(obj);
     }
 
     public sealed class GameObject : Object
@@ -123,13 +122,7 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
         public Transform parent => parentTransform;
-        public int childCount => children.Count;
-
-        public Transform GetChild(int index) => children[index];
-
-        public void SetParent(Transform p) => SetParent(p, true);
-
-        public void SetParent(Transform p, bool worldPositionStays)
+        public void SetParent(Transform p)
         {
             if (parentTransform == p) return;
             Attach(p);
@@ -302,7 +295,7 @@ namespace UnityEngine
             }
         }
 
-        internal static T Copy<T>(T original, Transform parent) where T : Object
+        internal static T Copy<T>(T original) where T : Object
         {
             GameObject source = original switch
             {
@@ -316,7 +309,6 @@ namespace UnityEngine
             foreach (var pair in map)
                 if (pair.Key is Component from && !(from is Transform))
                     CopyFields(from, (Component)pair.Value, map);
-            if (parent != null) root.transform.Attach(parent);
             Wake(root);
             return (T)map[original];
         }
@@ -350,25 +342,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Destroy(Object obj)
+        internal static void Destroy(GameObject go)
         {
-            switch (obj)
-            {
-                case null:
-                case Transform:
-                    return;
-                case GameObject go:
-                    go.transform.Attach(null);
-                    MarkDestroyed(go);
-                    break;
-                case Component c:
-                    c.gameObject.components.Remove(c);
-                    c.destroyed = true;
-                    break;
-                default:
-                    obj.destroyed = true;
-                    break;
-            }
+            go.transform.Attach(null);
+            MarkDestroyed(go);
         }
 
         static void MarkDestroyed(GameObject go)

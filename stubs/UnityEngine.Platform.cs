@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("error: " + message);
     }
 

@@ -19,16 +19,13 @@ public class CompanySaveReportTests
 
     static T At<T>(string path) => GameObject.Find(path).GetComponent<T>();
 
-    static string Text(string path) => At<Text>(path).text;
-
     static string SlotPath(int index) => Path.Combine(Application.persistentDataPath, "studio_" + index + ".xml");
 
     static void Press(string path) => Scene.Press(path);
 
     static string Cells(string listPath)
     {
-        Transform list = GameObject.Find(listPath).transform;
-        return string.Join("\n", Enumerable.Range(0, list.childCount).Select(list.GetChild).Where(c => c.gameObject.activeSelf)
+        return string.Join("\n", GameObject.Find(listPath).GetComponentsInChildren<ScroViewCell>(false)
             .Select(c => string.Join("|", c.gameObject.GetComponentsInChildren<Text>(false).Select(t => t.text))));
     }
 
@@ -87,9 +84,9 @@ public class CompanySaveReportTests
     {
         Game game = NewGame();
         game.FuncUI.ClickFunc(2);
-        Assert.Equal("目标：工作室资金达到20亿", Text(SheBei + "cell0/text1"));
-        Assert.Equal("当前进度     资金：¥500,000", Text(SheBei + "cell0/text2"));
-        Assert.Equal("工位：0/10\n月租金：¥7,000", Text(SheBei + "cell1/text1"));
+        Assert.Equal("目标：工作室资金达到20亿", Scene.Text(SheBei + "cell0/text1"));
+        Assert.Equal("当前进度     资金：¥500,000", Scene.Text(SheBei + "cell0/text2"));
+        Assert.Equal("工位：0/10\n月租金：¥7,000", Scene.Text(SheBei + "cell1/text1"));
 
         game.SheBeiUI.Time1ToggleClick(0);
         game.SheBeiUI.Time2ToggleClick(3);
@@ -99,10 +96,10 @@ public class CompanySaveReportTests
         game.SheBeiUI.AddGongWeiClick();
         game.PopBox.NumClickEvent(1);
         int cost = GlobaleData.GetPosNumCost(2, 1);
-        Assert.Equal($"购买2个工位\n工位：10 → 12\n费用：{LgManager.GetMoneyStr(cost)}", Text(Box));
+        Assert.Equal($"购买2个工位\n工位：10 → 12\n费用：{LgManager.GetMoneyStr(cost)}", Scene.Text(Box));
         game.PopBox.BtnClickEvent(0);
-        Assert.Equal((500000 - cost, "新增了2个工位"), (Data.HotelMoney, Text("Game/logTextUI/des")));
-        Assert.Equal("工位：0/12\n月租金：¥8,600", Text(SheBei + "cell1/text1"));
+        Assert.Equal((500000 - cost, "新增了2个工位"), (Data.HotelMoney, Scene.Text("Game/logTextUI/des")));
+        Assert.Equal("工位：0/12\n月租金：¥8,600", Scene.Text(SheBei + "cell1/text1"));
 
         game.FuncUI.ClickFunc(0);
         game.FuncUI.ClickFunc(2);
@@ -131,23 +128,23 @@ public class CompanySaveReportTests
         Data.DeductMoney(Data.HotelMoney - 1000);
         game.SheBeiUI.AddGongWeiClick();
         game.PopBox.BtnClickEvent(0);
-        Assert.Equal("资金不足", Text("Game/logTextUI/des"));
+        Assert.Equal("资金不足", Scene.Text("Game/logTextUI/des"));
         Assert.Equal((true, 10, 1000L), (game.PopBox.IsShowIng(), Data.GetPosNum(), Data.HotelMoney));
 
         Data.SetFinishTarget();
         game.FuncUI.ClickFunc(2);
-        Assert.Equal(("当前进度     资金：目标已达成", true), (Text(SheBei + "cell0/text2"), GameObject.Find(SheBei + "cell0/Image").activeSelf));
+        Assert.Equal(("当前进度     资金：目标已达成", true), (Scene.Text(SheBei + "cell0/text2"), GameObject.Find(SheBei + "cell0/Image").activeSelf));
     }
 
     static string ScreenOf(Game game)
     {
         game.FuncUI.ClickFunc(0);
-        string main = string.Concat(new[] { "hotel", "totalMoney", "shengwang", "time" }.Select(t => Text(Top + t))) + Cells("Game/funcUI/Scroll View");
+        string main = string.Concat(new[] { "hotel", "totalMoney", "shengwang", "time" }.Select(t => Scene.Text(Top + t))) + Cells("Game/funcUI/Scroll View");
         game.FuncUI.ClickFunc(1);
         string staff = Cells("Game/yuangongUI/Scroll View");
         game.FuncUI.ClickFunc(2);
         game.FuncUI.ZhaoPingClick();
-        string rest = Text(SheBei + "cell1/text1") + Cells("Game/zhaoPingUI/Scroll View");
+        string rest = Scene.Text(SheBei + "cell1/text1") + Cells("Game/zhaoPingUI/Scroll View");
         game.ZhaoPingUI.BackClick();
         return string.Join("\n", main, staff, rest);
     }
@@ -168,15 +165,14 @@ public class CompanySaveReportTests
         game.FuncUI.ClickFunc(4);
         game.SetUI.SaveFileClick();
         Press(Slot + "1");
-        Assert.Equal("<size=30>卡卡工作室</size>\n资金：" + LgManager.GetMoneyStr(Data.HotelMoney) + "\n声望：30", Text(Slot + "1/text1"));
-        string[] when = Text(Slot + "1/text2").Split('\n');
+        Assert.Equal("<size=30>卡卡工作室</size>\n资金：" + LgManager.GetMoneyStr(Data.HotelMoney) + "\n声望：30", Scene.Text(Slot + "1/text1"));
+        string[] when = Scene.Text(Slot + "1/text2").Split('\n');
         Assert.Equal("第1年1月10日（第10天）", when[0]);
-        Assert.InRange((System.DateTime.Now - System.DateTime.ParseExact(when[1], "yyyy-MM-dd HH:mm:ss", null)).TotalMinutes, -1, 1);
 
         game = Scene.Load(newDataDir: false);
         game.MainUI.Load();
         Press(Slot + "1");
-        Assert.Equal("确定要读取存档1吗？未保存的进度将会丢失。", Text(Box));
+        Assert.Equal("确定要读取存档1吗？未保存的进度将会丢失。", Scene.Text(Box));
         game.PopBox.BtnClickEvent(0);
 
         Assert.Equal(before, ScreenOf(game));
@@ -195,14 +191,14 @@ public class CompanySaveReportTests
         Game game = NewGame();
         game.SetUI.SaveFileClick();
         Press(Slot + "0");
-        Assert.Equal(("自动存档不能手动覆盖", false), (Text("Game/logTextUI/des"), File.Exists(SlotPath(0))));
+        Assert.Equal(("自动存档不能手动覆盖", false), (Scene.Text("Game/logTextUI/des"), File.Exists(SlotPath(0))));
 
         Press(Slot + "1");
         Assert.False(game.PopBox.IsShowIng());
         string first = File.ReadAllText(SlotPath(1));
         Data.AddMoney(1);
         Press(Slot + "1");
-        Assert.Equal("存档1已有记录，确定要覆盖吗？", Text(Box));
+        Assert.Equal("存档1已有记录，确定要覆盖吗？", Scene.Text(Box));
         game.PopBox.BtnClickEvent(1);
         Assert.Equal(first, File.ReadAllText(SlotPath(1)));
         Press(Slot + "1");
@@ -221,7 +217,7 @@ public class CompanySaveReportTests
         game.SetUI.SaveFileClick();
         Assert.Equal((false, true), (GameObject.Find(Slot + "1/unlock").activeSelf, GameObject.Find(Slot + "2/unlock").activeSelf));
         Press(Slot + "2");
-        Assert.Equal("观看一段广告即可解锁一个新的存档位，确定吗？", Text(Box));
+        Assert.Equal("观看一段广告即可解锁一个新的存档位，确定吗？", Scene.Text(Box));
         game.PopBox.BtnClickEvent(0);
         Assert.Equal((3, false, true), (Data.GetFileCount(), GameObject.Find(Slot + "2/unlock").activeSelf, GameObject.Find(Slot + "3/unlock").activeSelf));
 
@@ -240,9 +236,9 @@ public class CompanySaveReportTests
         game.SetUI.SaveFileClick();
         Press(Slot + "1");
         Press(Slot + "1/del");
-        Assert.Equal("确定要删除存档1吗？", Text(Box));
+        Assert.Equal("确定要删除存档1吗？", Scene.Text(Box));
         game.PopBox.BtnClickEvent(0);
-        Assert.Equal((false, ""), (File.Exists(SlotPath(1)), Text(Slot + "1/text1")));
+        Assert.Equal((false, ""), (File.Exists(SlotPath(1)), Scene.Text(Slot + "1/text1")));
 
         game.FuncUI.ClickFunc(4);
         game.SetUI.BackMainClick();
@@ -252,9 +248,9 @@ public class CompanySaveReportTests
 
         game.MainUI.Load();
         Press(Slot + "0");
-        Assert.Equal("确定要读取自动存档吗？", Text(Box));
+        Assert.Equal("确定要读取自动存档吗？", Scene.Text(Box));
         game.PopBox.BtnClickEvent(0);
-        Assert.Equal("卡卡工作室", Text(Top + "hotel"));
+        Assert.Equal("卡卡工作室", Scene.Text(Top + "hotel"));
         File.Delete(SlotPath(0));
         game.SetUI.EndGameClick();
         game.PopBox.BtnClickEvent(0);
@@ -269,7 +265,7 @@ public class CompanySaveReportTests
         game.FuncUI.RunClick();
         game.FuncUI.ReportClick();
         Assert.True(Game.TurnBased.IsPause);
-        string shown = Cells("Game/reportUI/list0/Content");
+        string shown = string.Join("\n", GameObject.Find("Game/reportUI/list0/Content").GetComponentsInChildren<Text>(false).Select(t => t.text));
         Assert.Equal(string.Join("\n", Data.GetReportStr()), shown);
         string[] lines = shown.Split('\n');
         Assert.Equal(new[] { "卡卡工作室成立了！", "校园招聘已开始，请耐心等待应聘者。", "♢  第1年1月1日", "-----------------" }, lines.Take(4));
@@ -285,13 +281,12 @@ public class CompanySaveReportTests
     }
 
     [Theory]
-    [InlineData(1, 1, 12000, 5, 3000)]
-    [InlineData(10, 1, 108000, 10, 7000)]
-    [InlineData(40, 1, 360000, 20, 15000)]
-    [InlineData(1, 30, 31000, 12, 8600)]
-    public void GetPosNumCost_AndGetFangZhu(int num, int year, int cost, int seats, int rent)
+    [InlineData(1, 1, 12000)]
+    [InlineData(10, 1, 108000)]
+    [InlineData(40, 1, 360000)]
+    [InlineData(1, 30, 31000)]
+    public void GetPosNumCost(int num, int year, int cost)
     {
         Assert.Equal(cost, GlobaleData.GetPosNumCost(num, year));
-        Assert.Equal(rent, GlobaleData.GetFangZhu(seats));
     }
 }

@@ -12,16 +12,7 @@ public class EventsAchievementsTests
 {
     static Game G => Game.Instance;
     static GameDataManager D => Game.GameDataManager;
-    static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
-    static string Des => Text("Game/popBox/plane/des");
-
-    static void NewGame()
-    {
-        G.MainUI.Begin();
-        while (G.PopBox.IsShowIng()) G.PopBox.BtnClickEvent(0);
-        G.InputUI.RandomName();
-        G.InputUI.BtnClickEvent(0);
-    }
+    static string Des => Scene.Text("Game/popBox/plane/des");
 
     static string Staff(int n, int age, float worktime, int birthday, int firstId = 1) =>
         string.Concat(Enumerable.Range(firstId, n).Select(i =>
@@ -81,49 +72,46 @@ public class EventsAchievementsTests
     [InlineData(1, 600000, "获得预约奖励¥100,000")]
     public void AppointmentGiftOnDayTwo(int button, long money, string log)
     {
-        Scene.Load();
-        NewGame();
+        Scene.NewGame();
         G.FuncUI.RunClick();
         Until("预约奖励");
         Assert.Equal(2, D.Day);
         Assert.Contains("¥100,000", Des);
         G.PopBox.BtnClickEvent(button);
         Assert.Equal(money, D.HotelMoney);
-        Assert.Equal(log, Text("Game/logTextUI/des"));
+        Assert.Equal(log, Scene.Text("Game/logTextUI/des"));
     }
 
     [Fact]
     public void AchievementsRiseFinishAndStayAfterBackToMainAndAFreshStart()
     {
-        Scene.Load();
-        NewGame();
+        Scene.NewGame();
         G.FuncUI.EditNameClick();
         GameObject.Find("Game/inputUI/plane/inputNode/InputField").GetComponent<InputField>().text = "星光";
         G.InputUI.BtnClickEvent(0);
         G.PopBox.BtnClickEvent(0);
-        Assert.Equal("星光工作室", Text("Game/funcUI/top/hotel"));
+        Assert.Equal("星光工作室", Scene.Text("Game/funcUI/top/hotel"));
         G.FuncUI.RunClick();
         Until("预约奖励");
         G.PopBox.BtnClickEvent(0);
         Days(1);
 
         G.FuncUI.ClickFunc(3);
-        Assert.Equal("已完成:1/24", Text("Game/chengjiuUI/num"));
-        Assert.Equal("改头换面", Text("Game/chengjiuUI/list/0/name"));
-        Assert.Equal("条件：修改一次工作室名称\n进度：1/1", Text("Game/chengjiuUI/list/0/text1"));
+        Assert.Equal("已完成:1/24", Scene.Text("Game/chengjiuUI/num"));
+        Assert.Equal("改头换面", Scene.Text("Game/chengjiuUI/list/0/name"));
+        Assert.Equal("条件：修改一次工作室名称\n进度：1/1", Scene.Text("Game/chengjiuUI/list/0/text1"));
         Assert.True(GameObject.Find("Game/chengjiuUI/list/0/finish").activeSelf);
-        Assert.Contains("进度：2/5", Text("Game/chengjiuUI/list/7/text1"));
+        Assert.Contains("进度：2/5", Scene.Text("Game/chengjiuUI/list/7/text1"));
         Assert.False(GameObject.Find("Game/chengjiuUI/list/7/finish").activeSelf);
 
         G.FuncUI.ClickFunc(4);
         G.SetUI.BackMainClick();
         G.PopBox.BtnClickEvent(0);
-        Scene.Load(newDataDir: false);
-        NewGame();
+        Scene.NewGame(newDataDir: false);
         G.FuncUI.ClickFunc(3);
-        Assert.Equal("已完成:1/24", Text("Game/chengjiuUI/num"));
+        Assert.Equal("已完成:1/24", Scene.Text("Game/chengjiuUI/num"));
         Assert.True(GameObject.Find("Game/chengjiuUI/list/0/finish").activeSelf);
-        Assert.Contains("进度：2/5", Text("Game/chengjiuUI/list/7/text1"));
+        Assert.Contains("进度：2/5", Scene.Text("Game/chengjiuUI/list/7/text1"));
     }
 
     [Fact]
@@ -146,10 +134,9 @@ public class EventsAchievementsTests
         G.PopBox.BtnClickEvent(0);
         Assert.True(G.MainUI.gameObject.activeSelf);
 
-        Scene.Load(newDataDir: false);
-        NewGame();
+        Scene.NewGame(newDataDir: false);
         G.FuncUI.ClickFunc(3);
-        Assert.Contains("进度：1/1", Text("Game/chengjiuUI/list/14/text1"));
+        Assert.Contains("进度：1/1", Scene.Text("Game/chengjiuUI/list/14/text1"));
     }
 
     [Fact]
@@ -169,9 +156,9 @@ public class EventsAchievementsTests
         Until("辞呈");
         Assert.StartsWith("2名员工", Des);
         G.PopBox.BtnClickEvent(0);
-        Assert.Equal("离职员工", Text("Game/commonListUI/title"));
-        Assert.Equal("30", Text("Game/commonListUI/list/0/text_2"));
-        Assert.Equal("30", Text("Game/commonListUI/list/1/text_2"));
+        Assert.Equal("离职员工", Scene.Text("Game/commonListUI/title"));
+        Assert.Equal("30", Scene.Text("Game/commonListUI/list/0/text_2"));
+        Assert.Equal("30", Scene.Text("Game/commonListUI/list/1/text_2"));
         G.PopBox.BtnClickEvent(1);
         D.GetPeoPleList(out var left);
         Assert.Equal(new[] { 5, 6, 7 }, left.Cast<PeopleInfo>().Select(p => p.JobNumber).OrderBy(n => n));
@@ -206,7 +193,7 @@ public class EventsAchievementsTests
         Until("爆款游戏");
         long money = D.HotelMoney;
         G.PopBox.BtnClickEvent(1);
-        Assert.Equal(LgManager.GetMoneyStr(money - D.HotelMoney), Text("Game/popBox/plane/btnlist/1/Text"));
+        Assert.Equal(LgManager.GetMoneyStr(money - D.HotelMoney), Scene.Text("Game/popBox/plane/btnlist/1/Text"));
         Assert.True(money - D.HotelMoney >= 600000);
         Assert.Equal("据可靠消息，休闲类游戏即将迎来热潮！", Des);
         G.PopBox.BtnClickEvent(0);
@@ -214,7 +201,7 @@ public class EventsAchievementsTests
         Days(1);
         int hot0 = hot.DownNum(), other0 = other.DownNum();
         Days(5);
-        Assert.Equal("热门游戏:休闲", Text("Game/funcUI/hotText"));
+        Assert.Equal("热门游戏:休闲", Scene.Text("Game/funcUI/hotText"));
         Assert.True(hot.DownNum() - hot0 > 1.8 * (other.DownNum() - other0));
     }
 
@@ -226,11 +213,11 @@ public class EventsAchievementsTests
         Until("新冠疫情爆发");
         Until("开发暂停");
         Days(1);
-        string progress = Text("Game/funcUI/Scroll View/0/text1");
+        string progress = Scene.Text("Game/funcUI/Scroll View/0/text1");
         Assert.Contains("开发中", progress);
         Until("捐款");
         Assert.True(D.GetIsXiuJia());
-        Assert.Equal(progress, Text("Game/funcUI/Scroll View/0/text1"));
+        Assert.Equal(progress, Scene.Text("Game/funcUI/Scroll View/0/text1"));
         long money = D.HotelMoney;
         G.PopBox.BtnClickEvent(0);
         Assert.Equal(40, D.HotelShengWang);

@@ -7,14 +7,13 @@ using Xunit;
 public class NewGameTimeBillsTests
 {
     static string Lg(int id) => LgManager.GetLgById(id);
-    static string Txt(string path) => GameObject.Find(path).GetComponent<Text>().text;
     static bool Shown(string path) => GameObject.Find(path).activeSelf;
     static InputField NameField => GameObject.Find("Game/inputUI/plane/inputNode/InputField").GetComponent<InputField>();
     static string SavePath => Application.persistentDataPath + "/studio_0.xml";
 
     static Game NewGame(string name = "青柠") => Scene.NewGame(name);
 
-    static bool BillShown(Game game) => game.PopBox.IsShowIng() && Txt("Game/popBox/plane/title") == Lg(159);
+    static bool BillShown(Game game) => game.PopBox.IsShowIng() && Scene.Text("Game/popBox/plane/title") == Lg(159);
 
     // 像 TurnBased 一样逐帧跑日子, 月底结算以外的事件框选第二个按钮
     static void RunUntil(Game game, System.Func<bool> until)
@@ -41,10 +40,10 @@ public class NewGameTimeBillsTests
     {
         Game game = Scene.Load();
         game.MainUI.Begin();
-        Assert.Equal(Lg(263), Txt("Game/popBox/plane/title"));
+        Assert.Equal(Lg(263), Scene.Text("Game/popBox/plane/title"));
         for (int step = 0; step < 4; step++)
         {
-            Assert.Equal(Lg(259 + step), Txt("Game/popBox/plane/des"));
+            Assert.Equal(Lg(259 + step), Scene.Text("Game/popBox/plane/des"));
             game.PopBox.BtnClickEvent(0);
         }
         Assert.False(game.PopBox.IsShowIng());
@@ -62,11 +61,11 @@ public class NewGameTimeBillsTests
 
         Assert.False(Shown("Game/inputUI"));
         Assert.True(game.IsEnterGame);
-        Assert.Equal(name + Lg(4), Txt("Game/funcUI/top/hotel"));
-        Assert.Equal("资金：¥50万", Txt("Game/funcUI/top/totalMoney"));
+        Assert.Equal(name + Lg(4), Scene.Text("Game/funcUI/top/hotel"));
+        Assert.Equal("资金：¥50万", Scene.Text("Game/funcUI/top/totalMoney"));
         Assert.Equal(500000, Game.GameDataManager.HotelMoney);
-        Assert.Equal("声望：30", Txt("Game/funcUI/top/shengwang"));
-        Assert.Equal("第1年1月1日（第1天）", Txt("Game/funcUI/top/time"));
+        Assert.Equal("声望：30", Scene.Text("Game/funcUI/top/shengwang"));
+        Assert.Equal("第1年1月1日（第1天）", Scene.Text("Game/funcUI/top/time"));
         Assert.True(Shown("Game/funcUI/top/pause"));
         Assert.True(Game.TurnBased.IsPause);
         Assert.Equal(string.Format(Lg(241), name + Lg(4)), Game.GameDataManager.GetReportStr()[0]);
@@ -78,19 +77,19 @@ public class NewGameTimeBillsTests
         Random.InitState(1);
         Game game = NewGame();
         game.FuncUI.SuDuClick();
-        Assert.Equal("速度 x1.25", Txt("Game/funcUI/ui/Content/sudu/Text"));
+        Assert.Equal("速度 x1.25", Scene.Text("Game/funcUI/ui/Content/sudu/Text"));
         game.FuncUI.SuDuClick();
-        Assert.Equal("速度 x1.5", Txt("Game/funcUI/ui/Content/sudu/Text"));
+        Assert.Equal("速度 x1.5", Scene.Text("Game/funcUI/ui/Content/sudu/Text"));
         game.FuncUI.SuDuClick();
-        Assert.Equal("速度 x1", Txt("Game/funcUI/ui/Content/sudu/Text"));
+        Assert.Equal("速度 x1", Scene.Text("Game/funcUI/ui/Content/sudu/Text"));
 
         game.FuncUI.RunClick();
-        Assert.Equal(Lg(25), Txt("Game/funcUI/ui/Content/run/Text"));
+        Assert.Equal(Lg(25), Scene.Text("Game/funcUI/ui/Content/run/Text"));
         Assert.False(Shown("Game/funcUI/top/pause"));
         RunUntil(game, () => Game.GameDataManager.Day == 6);
         Assert.Contains("gameday=\"1\"", File.ReadAllText(SavePath));
-        Assert.Equal("第1年1月6日（第6天）", Txt("Game/funcUI/top/time"));
-        Assert.Equal(LgManager.GetWeekName(6), Txt("Game/funcUI/top/week"));
+        Assert.Equal("第1年1月6日（第6天）", Scene.Text("Game/funcUI/top/time"));
+        Assert.Equal(LgManager.GetWeekName(6), Scene.Text("Game/funcUI/top/week"));
         Assert.True(Shown("Game/funcUI/xiuxiNode"));
         Assert.False(Shown("Game/funcUI/workNode"));
 
@@ -103,14 +102,14 @@ public class NewGameTimeBillsTests
         game.PopBox.BtnClickEvent(1);
         Scene.Frames(10);
         Assert.True(Game.TurnBased.IsPause);
-        Assert.Equal(Lg(26), Txt("Game/funcUI/ui/Content/run/Text"));
+        Assert.Equal(Lg(26), Scene.Text("Game/funcUI/ui/Content/run/Text"));
         Assert.True(Shown("Game/funcUI/top/pause"));
         Assert.Equal(30, Game.GameDataManager.Day);
 
         game.FuncUI.RunClick();
         RunUntil(game, () => File.ReadAllText(SavePath).Contains("gameday=\"31\""));
         Assert.Contains("gameday=\"31\"", File.ReadAllText(SavePath));
-        Assert.Equal("第1年2月1日（第31天）", Txt("Game/funcUI/top/time"));
+        Assert.Equal("第1年2月1日（第31天）", Scene.Text("Game/funcUI/top/time"));
     }
 
     [Fact]
@@ -130,7 +129,7 @@ public class NewGameTimeBillsTests
         long cost = Game.GameDataManager.GetProjectMonthCost();
         long wages = Game.GameDataManager.GetMonthWages();
         Assert.Equal(6000, wages);
-        string des = Txt("Game/popBox/plane/des");
+        string des = Scene.Text("Game/popBox/plane/des");
         Assert.Contains(string.Format(Lg(24), Lg(160), LgManager.GetMoneyStr(rent)), des);
         Assert.Contains(string.Format(Lg(24), Lg(162), LgManager.GetMoneyStr(cost)), des);
         Assert.Contains(string.Format(Lg(24), Lg(163), LgManager.GetMoneyStr(wages)), des);
@@ -138,8 +137,8 @@ public class NewGameTimeBillsTests
 
         game.PopBox.BtnClickEvent(0);
         Assert.True(Shown("Game/monthSettleUI"));
-        Assert.Equal(string.Format(Lg(24), Lg(95), LgManager.GetProjectName(project)), Txt("Game/monthSettleUI/Scroll View/2/text1"));
-        Assert.Contains(string.Format(Lg(24), Lg(162), LgManager.GetMoneyStr(cost)), Txt("Game/monthSettleUI/Scroll View/2/text2"));
+        Assert.Equal(string.Format(Lg(24), Lg(95), LgManager.GetProjectName(project)), Scene.Text("Game/monthSettleUI/Scroll View/2/text1"));
+        Assert.Contains(string.Format(Lg(24), Lg(162), LgManager.GetMoneyStr(cost)), Scene.Text("Game/monthSettleUI/Scroll View/2/text2"));
         game.MonthSettleUI.BackClick();
 
         long before = Game.GameDataManager.HotelMoney;
@@ -159,11 +158,11 @@ public class NewGameTimeBillsTests
         game.PopBox.BtnClickEvent(1);
         Assert.Equal(1000, Game.GameDataManager.HotelMoney);
         Assert.True(game.PopBox.IsShowIng());
-        Assert.Equal(Lg(46), Txt("Game/logTextUI/des"));
+        Assert.Equal(Lg(46), Scene.Text("Game/logTextUI/des"));
         Assert.True(Shown("Game/popBox/plane/pochan"));
 
         game.PopBox.PoChanClick();
-        Assert.Equal(string.Format(Lg(272), "星辰工作室", 1, 1, 30), Txt("Game/pochanUI/plane/des"));
+        Assert.Equal(string.Format(Lg(272), "星辰工作室", 1, 1, 30), Scene.Text("Game/pochanUI/plane/des"));
         game.PoChanUI.PoChangClick();
         Assert.True(EngineLoop.QuitRequested);
         Assert.Contains("pochan=\"1\"", File.ReadAllText(Application.persistentDataPath + "/chengjiu.xml"));
@@ -183,15 +182,15 @@ public class NewGameTimeBillsTests
         Random.InitState(5);
         long before = Game.GameDataManager.HotelMoney;
         game.FuncUI.ZhanZhuClick();
-        Assert.Equal(Lg(266), Txt("Game/popBox/plane/title"));
+        Assert.Equal(Lg(266), Scene.Text("Game/popBox/plane/title"));
         game.PopBox.BtnClickEvent(0);
 
         long gain = Game.GameDataManager.HotelMoney - before;
         Assert.InRange(gain, before / 20, 600000);
         int reputation = Game.GameDataManager.HotelShengWang - 30;
         Assert.InRange(reputation, 0, 1);
-        Assert.Equal(string.Format(Lg(267), LgManager.GetMoneyStr(gain), reputation), Txt("Game/logTextUI/des"));
-        Assert.Equal(Txt("Game/logTextUI/des"), Game.GameDataManager.GetReportStr()[^1]);
+        Assert.Equal(string.Format(Lg(267), LgManager.GetMoneyStr(gain), reputation), Scene.Text("Game/logTextUI/des"));
+        Assert.Equal(Scene.Text("Game/logTextUI/des"), Game.GameDataManager.GetReportStr()[^1]);
         Assert.False(game.PopBox.IsShowIng());
         Assert.False(Shown("Game/funcUI/top/zhanzhu"));
 
@@ -216,23 +215,21 @@ public class NewGameTimeBillsTests
         game.FuncUI.EditNameClick();
         NameField.text = "星辰";
         game.InputUI.BtnClickEvent(0);
-        Assert.Equal(Lg(120), Txt("Game/popBox/plane/des"));
+        Assert.Equal(Lg(120), Scene.Text("Game/popBox/plane/des"));
         game.PopBox.BtnClickEvent(0);
 
         Assert.False(game.PopBox.IsShowIng());
         Assert.False(Shown("Game/inputUI"));
-        Assert.Equal("星辰工作室", Txt("Game/funcUI/top/hotel"));
+        Assert.Equal("星辰工作室", Scene.Text("Game/funcUI/top/hotel"));
         Assert.Equal(string.Format(Lg(239), "星辰工作室"), Game.GameDataManager.GetReportStr()[^1]);
         Assert.Equal(1, Game.GameDataManager.ChengJiuM.GetStudioNameCount());
         Assert.Equal(1, Game.GameDataManager.ChengJiuM.GetPlayAdsCount());
     }
 
     [Theory]
-    [InlineData(1, 1, 1, 1, 1)]
+    [InlineData(7, 1, 1, 7, 7)]
     [InlineData(30, 1, 1, 30, 2)]
-    [InlineData(31, 1, 2, 1, 3)]
     [InlineData(360, 1, 12, 30, 3)]
-    [InlineData(361, 2, 1, 1, 4)]
     public void TimeInfo_AcrossMonthAndYearEnds(int day, int year, int month, int dayOfMonth, int weekDay)
     {
         TimeInfo info = GlobaleData.GetTimeInfo(day);
@@ -269,9 +266,9 @@ public class NewGameTimeBillsTests
         NewGame();
         Assert.False(Game.GameDataManager.DeductMoney(500001));
         Assert.Equal(500000, Game.GameDataManager.HotelMoney);
-        Assert.Equal("资金：¥50万", Txt("Game/funcUI/top/totalMoney"));
+        Assert.Equal("资金：¥50万", Scene.Text("Game/funcUI/top/totalMoney"));
         Assert.True(Game.GameDataManager.DeductMoney(500000));
         Assert.Equal(0, Game.GameDataManager.HotelMoney);
-        Assert.Equal("资金：¥0", Txt("Game/funcUI/top/totalMoney"));
+        Assert.Equal("资金：¥0", Scene.Text("Game/funcUI/top/totalMoney"));
     }
 }

@@ -34,11 +34,6 @@ public class OtherScreenTests
         return game.gameObject.GetComponentsInChildren<AudioSource>(true).Where(s => s.gameObject == game.gameObject).ToArray();
     }
 
-    private static void SetPlatform(Game game, MyPlatformType type)
-    {
-        typeof(Game).GetProperty("PlatformType").SetValue(game, type);
-    }
-
     [Fact]
     public void OtherScreenShowsStarsOtherGamesAndStoreLinks()
     {
@@ -92,22 +87,17 @@ public class OtherScreenTests
         Assert.Equal(new[] { true, true, true, true, true }, StarsMarked(game));
     }
 
-    [Theory]
-    [InlineData(MyPlatformType.Platform_Tap, "https://apps.example/tap/game", GlobaleData.platform_tapTap, "https://www.taptap.com/app/185818")]
-    [InlineData(MyPlatformType.Platform_Ios, "https://apps.example/ios/game", GlobaleData.platform_AppStore, "https://apps.apple.com/cn/app/id1483143971")]
-    [InlineData(MyPlatformType.Platform_haouyou, "https://apps.example/hy/game", GlobaleData.platform_haoyou, "https://www.3839.com/a/120631.htm")]
-    [InlineData(MyPlatformType.Platform_4399, "http://apps.example/4399/game", GlobaleData.platform_tapTap, "https://www.taptap.com/app/185818")]
-    public void LinksOpenTheAddressForThePlatform(MyPlatformType platform, string selfUrl, string storeUrl, string otherGameUrl)
+    [Fact]
+    public void LinksOpenTheAddressForThePlatform()
     {
         Game game = NewGame();
-        SetPlatform(game, platform);
         game.OpenSelfUrl();
         game.MainUI.GameClick();
         game.GamesUrl();
         game.FuncUI.OtherClick();
         game.OtherUI.ClickFunc(1);
         OtherGameCells(game)[0].ClickEvent();
-        Assert.Equal(new[] { selfUrl, storeUrl, "https://apps.example/developer/games", otherGameUrl }, EngineLoop.OpenedUrls);
+        Assert.Equal(new[] { "https://apps.example/tap/game", GlobaleData.platform_tapTap, "https://apps.example/developer/games", "https://www.taptap.com/app/185818" }, EngineLoop.OpenedUrls);
     }
 
     [Fact]

@@ -27,15 +27,7 @@ public class ProjectTests
     }
 
     static GameObject Go(string path) => GameObject.Find(path);
-    static string TextAt(string path) => Go(path).GetComponent<Text>().text;
-    static string Log() => TextAt("Game/logTextUI/des");
-
-    static void Press(string path)
-    {
-        GameObject go = Go(path);
-        EventSystem.current.SetSelectedGameObject(go);
-        go.GetComponent<Button>().onClick.Invoke();
-    }
+    static string Log() => Scene.Text("Game/logTextUI/des");
 
     static Projectinfo CreateProject(Game game, int type, int art, int code)
     {
@@ -76,26 +68,26 @@ public class ProjectTests
         game.NewProjectUI.RandomName();
         string name = Go("Game/newprojectSetUI/inputfieldName").GetComponent<InputField>().text;
         dropdown.value = 8;
-        string diff = TextAt("Game/newprojectSetUI/meishuDiffText");
+        string diff = Scene.Text("Game/newprojectSetUI/meishuDiffText");
         art.value = 5;
         Go("Game/newprojectSetUI/chengxuSlider").GetComponent<Slider>().value = 5;
-        Assert.NotEqual(diff, TextAt("Game/newprojectSetUI/meishuDiffText"));
+        Assert.NotEqual(diff, Scene.Text("Game/newprojectSetUI/meishuDiffText"));
         Assert.StartsWith(LgManager.GetLgById(152), diff);
         game.NewProjectUI.BtnClickEvent(0);
 
         Projectinfo info = Game.GameDataManager.GetProjectInfoByNum(1);
         Assert.Equal((name, ProjectType.xiuxian, 5), (info.Name, info.ProjectType, info.ArtWeight));
         Assert.Equal(string.Format(LgManager.GetLgById(106), "《" + name + "》"), Log());
-        string cell = TextAt("Game/funcUI/Scroll View/0/text1");
+        string cell = Scene.Text("Game/funcUI/Scroll View/0/text1");
         Assert.Contains("0.00%", cell);
         Assert.Contains(LgManager.GetPeoPleNumLgIsRed(0, true), cell);
         Assert.Contains(LgManager.GetLgById(102), cell);
 
-        Press("Game/funcUI/Scroll View/0/Panel/btn1");
+        Scene.Press("Game/funcUI/Scroll View/0/Panel/btn1");
         Assert.True(game.ProjectDetail.gameObject.activeSelf);
         game.ProjectDetail.MeiShuFuncClick(1);
-        Assert.Equal(string.Format(LgManager.GetLgById(24), LgManager.GetLgById(172), 2), TextAt("Game/commonListUI/num"));
-        Press("Game/commonListUI/list/0");
+        Assert.Equal(string.Format(LgManager.GetLgById(24), LgManager.GetLgById(172), 2), Scene.Text("Game/commonListUI/num"));
+        Scene.Press("Game/commonListUI/list/0");
         PeopleInfo added = artists.Find(p => p.ProjectNum == 1);
         Assert.Equal(string.Format(LgManager.GetLgById(146), LgManager.GetPeoTypeStr(PeopleType.meishu), added.GetName(), "《" + name + "》"), Log());
         game.CommonLIstUI.BackClick();
@@ -110,7 +102,7 @@ public class ProjectTests
         game.PopBox.BtnClickEvent(0);
         game.CommonLIstUI.BackClick();
         game.ProjectDetail.ChengXuFuncClick(0);
-        Press("Game/commonListUI/list/0");
+        Scene.Press("Game/commonListUI/list/0");
         game.PopBox.BtnClickEvent(0);
         Assert.EndsWith("《" + name + "》", Log());
         game.CommonLIstUI.BackClick();
@@ -127,7 +119,7 @@ public class ProjectTests
         Assert.Contains(string.Format(LgManager.GetLgById(251), "《" + name + "》", "《星海》"), Game.GameDataManager.GetReportStr());
         game.ProjectDetail.BackClick();
         Assert.False(game.ProjectDetail.gameObject.activeSelf);
-        Assert.Contains("《星海》", TextAt("Game/funcUI/Scroll View/0/text1"));
+        Assert.Contains("《星海》", Scene.Text("Game/funcUI/Scroll View/0/text1"));
 
         Days(3);
         Assert.True(0 < info.ArtProValue && 0 < info.CodeProValue);
@@ -143,7 +135,7 @@ public class ProjectTests
         Assert.Equal(string.Format(LgManager.GetLgById(258), "《星海》"), Log());
         Assert.Contains(string.Format(LgManager.GetLgById(257), "《星海》"), Game.GameDataManager.GetReportStr());
 
-        Press("Game/funcUI/Scroll View/0/Panel/btn2");
+        Scene.Press("Game/funcUI/Scroll View/0/Panel/btn2");
         game.PopBox.BtnClickEvent(0);
         Assert.True(info.IsShangJia());
         Assert.Equal(string.Format(LgManager.GetLgById(155), "《星海》"), Log());
@@ -153,12 +145,12 @@ public class ProjectTests
         Assert.True(info.GetGameTotalIncome() > 0);
         Assert.Equal(money + info.GetGameTotalIncome(), Game.GameDataManager.HotelMoney);
         Assert.True(Game.GameDataManager.GetProjectMonthIncome() > 0);
-        Assert.Contains(LgManager.GetLgById(253), TextAt("Game/funcUI/Scroll View/0/text1"));
+        Assert.Contains(LgManager.GetLgById(253), Scene.Text("Game/funcUI/Scroll View/0/text1"));
 
-        Press("Game/funcUI/Scroll View/0/Panel/btn1");
-        Assert.Contains(info.DownNumStr(), TextAt("Game/projectDetailUI/totalDownText"));
-        Assert.Contains(LgManager.GetMoneySt3(info.GetGameTotalIncome()), TextAt("Game/projectDetailUI/totalMoneyText"));
-        Assert.Contains(LgManager.GetLgById(103), TextAt("Game/projectDetailUI/jingduText"));
+        Scene.Press("Game/funcUI/Scroll View/0/Panel/btn1");
+        Assert.Contains(info.DownNumStr(), Scene.Text("Game/projectDetailUI/totalDownText"));
+        Assert.Contains(LgManager.GetMoneySt3(info.GetGameTotalIncome()), Scene.Text("Game/projectDetailUI/totalMoneyText"));
+        Assert.Contains(LgManager.GetLgById(103), Scene.Text("Game/projectDetailUI/jingduText"));
     }
 
     [Fact]
@@ -170,15 +162,15 @@ public class ProjectTests
         Projectinfo second = CreateProject(game, 8, 5, 5);
         first.AddPeopleInfo(artist);
 
-        Press("Game/funcUI/Scroll View/0/Panel/btn3");
+        Scene.Press("Game/funcUI/Scroll View/0/Panel/btn3");
         game.PopBox.BtnClickEvent(0);
         Assert.True(second.IsAddXiaoLv);
         Assert.False(first.IsAddXiaoLv);
         Assert.True(Go("Game/funcUI/Scroll View/0/jiasu").activeSelf);
         Assert.False(Go("Game/funcUI/Scroll View/0/Panel/btn3").activeSelf);
-        Assert.Contains(LgManager.GetLgById(293), TextAt("Game/funcUI/Scroll View/0/text1"));
+        Assert.Contains(LgManager.GetLgById(293), Scene.Text("Game/funcUI/Scroll View/0/text1"));
 
-        Press("Game/funcUI/Scroll View/1/del");
+        Scene.Press("Game/funcUI/Scroll View/1/del");
         game.PopBox.BtnClickEvent(0);
         Assert.Equal(string.Format(LgManager.GetLgById(108), LgManager.GetProjectName(first)), Log());
         Assert.Null(Game.GameDataManager.GetProjectInfoByNum(first.ProjectNum));

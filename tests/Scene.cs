@@ -38,9 +38,9 @@ public static class Scene
     }
 
     // 新游戏: 新手指引四步, 工作室名 (null 时随机起名), 确定
-    public static Game NewGame(string name = null)
+    public static Game NewGame(string name = null, bool newDataDir = true)
     {
-        Game game = Load();
+        Game game = Load(newDataDir);
         game.MainUI.Begin();
         for (int i = 0; i < 4; i++)
         {
