@@ -201,6 +201,44 @@ public class NewGameTimeBillsTests
         Assert.True(Shown("Game/funcUI/top/zhanzhu"));
     }
 
+    // 存到存档 1 (已有记录时确认覆盖), 重新启动, 从主菜单读取存档 1
+    static Game SaveThenLoadSlot1AfterAStart(Game game, bool overwrite)
+    {
+        game.FuncUI.ClickFunc(4);
+        game.SetUI.SaveFileClick();
+        Scene.Press("Game/savefileUI/Scroll View/1");
+        if (overwrite)
+        {
+            game.PopBox.BtnClickEvent(0);
+        }
+        game = Scene.Load(newDataDir: false);
+        game.MainUI.Load();
+        Scene.Press("Game/savefileUI/Scroll View/1");
+        game.PopBox.BtnClickEvent(0);
+        return game;
+    }
+
+    [Fact]
+    public void Sponsor_OfferedInTheMonthOfALoadedSaveButNotAgainByLoadingADay30Save()
+    {
+        Game game = NewGame();
+        for (int i = 1; i < 12; i++)
+        {
+            game.NextDay();
+        }
+        game = SaveThenLoadSlot1AfterAStart(game, false);
+        Assert.Equal(12, Game.GameDataManager.Day);
+        for (int i = 12; i < 30; i++)
+        {
+            game.NextDay();
+        }
+        Assert.True(Shown("Game/funcUI/top/zhanzhu"));
+
+        SaveThenLoadSlot1AfterAStart(game, true);
+        Assert.Equal(30, Game.GameDataManager.Day);
+        Assert.False(Shown("Game/funcUI/top/zhanzhu"));
+    }
+
     [Fact]
     public void Rename_NewNameAfterAdShownReportedAndCounted()
     {

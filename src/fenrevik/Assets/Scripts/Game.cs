@@ -420,11 +420,11 @@ public class Game : MonoBehaviour {
     public void LoadGame(int index)
     {
         IsEnterGame = false;
+        GameDataManager.OpenFile(index);
         if(GameDataManager.GetTimeInfo().day == 30)
         {
             this.FuncUI.SetIsUseZhanZhu(true);
         }
-        GameDataManager.OpenFile(index);
         TurnBased.Reset();
         SetGameState(GameState.GameState_funcUI);
         FuncUI.UpdateTime();
