@@ -64,30 +64,52 @@ static class Program
                 Set(arg);
                 return 1;
         }
-        string[] call = parts[0].Split('.');
-        MonoBehaviour target = call.Length == 2 ? AllComponents<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == call[0]) : null;
-        if (target == null)
+        string path = null;
+        int at = arg == null ? -1 : arg.LastIndexOf('@');
+        if (at >= 0)
         {
-            Console.WriteLine("unknown command: " + line);
+            path = arg.Substring(at + 1).Trim();
+            arg = at == 0 ? null : arg.Substring(0, at).TrimEnd();
+        }
+        string[] call = parts[0].Split('.');
+        IEnumerable<MonoBehaviour> candidates = path == null ? AllComponents<MonoBehaviour>()
+            : Find(path) is GameObject go ? go.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.gameObject == go) : null;
+        if (candidates == null)
+        {
             return 1;
         }
-        if (!target.gameObject.activeInHierarchy)
+        MonoBehaviour target = call.Length == 2 ? candidates.FirstOrDefault(c => c.GetType().Name == call[0]) : null;
+        Type type = target?.GetType();
+        if (type == null && path == null && call.Length == 2)
+        {
+            type = typeof(Game).Assembly.GetType(call[0]);
+            type = type != null && type.IsAbstract && type.IsSealed ? type : null;
+        }
+        if (type == null)
+        {
+            Console.WriteLine(path == null ? "unknown command: " + line : "no " + parts[0] + " at: " + path);
+            return 1;
+        }
+        if (target != null && !target.gameObject.activeInHierarchy && call[1] != "Show")
         {
             Console.WriteLine("not shown: " + call[0]);
             return 1;
         }
-        int argCount = arg == null ? 0 : 1;
-        MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(m => m.Name == call[1] && m.GetParameters().Length == argCount);
+        string[] args = arg == null ? new string[0] : arg.Split('|');
+        MethodInfo method = type.GetMethods(BindingFlags.Public | (target == null ? BindingFlags.Static : BindingFlags.Instance))
+            .FirstOrDefault(m => m.Name == call[1] && m.GetParameters().Length == args.Length);
         if (method == null)
         {
-            Console.WriteLine("no such method: " + parts[0] + (argCount == 0 ? "()" : "(argument)"));
+            Console.WriteLine("no such method: " + parts[0] + "(" + args.Length + " arguments)");
             return 1;
         }
-        Type type = argCount == 0 ? null : method.GetParameters()[0].ParameterType;
-        object[] args = argCount == 0 ? new object[0]
-            : new[] { type.IsEnum ? Enum.Parse(type, arg) : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture) };
-        method.Invoke(target, args);
+        object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i])
+            : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        object result = method.Invoke(target, values);
+        if (method.ReturnType != typeof(void))
+        {
+            Console.WriteLine("= " + result);
+        }
         return 1;
     }
 
@@ -139,15 +161,30 @@ static class Program
         {
             toggle.isOn = value == "1" || value.ToLowerInvariant() == "true";
         }
+        else if (OwnOf<ScrollRect>(go) is ScrollRect scroll)
+        {
+            scroll.normalizedPosition = new Vector2(scroll.normalizedPosition.x, float.Parse(value, CultureInfo.InvariantCulture));
+        }
         else
         {
             Console.WriteLine("nothing to set at: " + path);
         }
     }
 
+    // A path's name#N is the N-th of the children with that name.
     static GameObject Find(string path)
     {
-        GameObject go = path == null ? null : GameObject.Find(path);
+        string[] names = path == null ? new string[0] : path.Trim('/').Split('/');
+        Transform t = names.Length == 0 ? null : GameObject.Find(names[0])?.transform;
+        for (int i = 1; t != null && i < names.Length; i++)
+        {
+            int hash = names[i].LastIndexOf('#');
+            int n = 1;
+            bool numbered = hash > 0 && int.TryParse(names[i].Substring(hash + 1), out n);
+            string name = numbered ? names[i].Substring(0, hash) : names[i];
+            t = Children(t).Where(c => c.gameObject.name == name).Skip(numbered ? n - 1 : 0).FirstOrDefault();
+        }
+        GameObject go = t?.gameObject;
         if (go == null)
         {
             Console.WriteLine("no such path: " + path);
@@ -180,9 +217,19 @@ static class Program
         return EngineLoop.Roots.SelectMany(root => root.GetComponentsInChildren<T>(true));
     }
 
+    static IEnumerable<Transform> Children(Transform t)
+    {
+        return Enumerable.Range(0, t.childCount).Select(t.GetChild);
+    }
+
     static string PathOf(Transform t)
     {
-        return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
+        if (t.parent == null)
+        {
+            return t.gameObject.name;
+        }
+        int before = Children(t.parent).TakeWhile(c => c != t).Count(c => c.gameObject.name == t.gameObject.name);
+        return PathOf(t.parent) + "/" + t.gameObject.name + (before == 0 ? "" : "#" + (before + 1));
     }
 
     // Prints every Text (and InputField) in an active object whose text changed or that has just come into view.

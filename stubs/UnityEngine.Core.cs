@@ -122,6 +122,9 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
         public Transform parent => parentTransform;
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
         public void SetParent(Transform p)
         {
             if (parentTransform == p) return;

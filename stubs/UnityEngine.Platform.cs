@@ -1,4 +1,4 @@
-// Stand-in for Unity's platform services (UnityEngine: Debug, Application, PlayerPrefs, Resources, Sprite, AudioClip, AudioSource): files and state only; no browser, no decoding, no sound.
+// Stand-in for Unity's platform services (UnityEngine: Debug, Application, PlayerPrefs, Resources, Sprite, AudioClip, AudioSource): files and state only; no browser, no decoding, no sound: an opened address and a sound that starts or stops are printed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,9 +96,16 @@ namespace UnityEngine
 
         public void Play()
         {
-            if (clip) isPlaying = true;
+            if (!clip) return;
+            isPlaying = true;
+            Console.WriteLine("play sound: " + clip.name);
         }
 
-        public void Stop() => isPlaying = false;
+        public void Stop()
+        {
+            if (!isPlaying) return;
+            isPlaying = false;
+            Console.WriteLine("stop sound: " + clip.name);
+        }
     }
 }

@@ -97,10 +97,23 @@ namespace UnityEngine.UI
     public class ScrollRect : MonoBehaviour
     {
         RectTransform contentTransform;
+        Vector2 position;
 
         public RectTransform content => contentTransform ??= (RectTransform)transform.Find("Content");
-        public Vector2 normalizedPosition { get; set; }
         public UnityEvent<Vector2> onValueChanged { get; } = new UnityEvent<Vector2>();
+
+        // Vertical 0 shows the content's bottom, 1 its top: the content moves up by the part of its height that is out of view.
+        public Vector2 normalizedPosition
+        {
+            get => position;
+            set
+            {
+                position = value;
+                float hidden = Mathf.Max(0, content.rect.height - ((RectTransform)transform).rect.height);
+                content.anchoredPosition = new Vector2(content.anchoredPosition.x, hidden * (1 - value.y));
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public static class LayoutRebuilder

@@ -29,23 +29,26 @@ public class CompanySaveReportTests
             .Select(c => string.Join("|", c.gameObject.GetComponentsInChildren<Text>(false).Select(t => t.text))));
     }
 
+    static string[] ReportRows() =>
+        GameObject.Find("Game/reportUI/list0/Content").GetComponentsInChildren<Text>(false).Select(t => t.text).ToArray();
+
     static Game NewGame()
     {
         UnityEngine.Random.InitState(7);
         return Scene.NewGame("卡卡");
     }
 
-    // 让时间走 n 天, 弹框一律选第二个按钮
+    // 让时间走 n 天, 弹框一律选第二个按钮, 暂停了就继续
     static void Days(int n)
     {
         int end = Data.Day + n;
-        Game.TurnBased.IsPause = false;
         while (Data.Day < end)
         {
             if (Game.Instance.PopBox.IsShowIng())
             {
                 Game.Instance.PopBox.BtnClickEvent(1);
             }
+            Game.TurnBased.IsPause = false;
             EngineLoop.RunFrame();
         }
         Game.TurnBased.IsPause = true;
@@ -265,9 +268,8 @@ public class CompanySaveReportTests
         game.FuncUI.RunClick();
         game.FuncUI.ReportClick();
         Assert.True(Game.TurnBased.IsPause);
-        string shown = string.Join("\n", GameObject.Find("Game/reportUI/list0/Content").GetComponentsInChildren<Text>(false).Select(t => t.text));
-        Assert.Equal(string.Join("\n", Data.GetReportStr()), shown);
-        string[] lines = shown.Split('\n');
+        string[] lines = ReportRows();
+        Assert.Equal(Data.GetReportStr(), lines);
         Assert.Equal(new[] { "卡卡工作室成立了！", "校园招聘已开始，请耐心等待应聘者。", "♢  第1年1月1日", "-----------------" }, lines.Take(4));
         int paid = System.Array.IndexOf(lines, "获得预约奖励¥100,000");
         int hired = System.Array.IndexOf(lines, "新程序「" + peo.GetName() + "」加入了工作室");
@@ -278,6 +280,22 @@ public class CompanySaveReportTests
         Assert.Equal((false, false), (game.ReportUI.gameObject.activeSelf, Game.TurnBased.IsPause));
         Scene.Frames(70);
         Assert.Equal(11, Data.Day);
+    }
+
+    [Fact]
+    public void Reports_AfterAMonthShowTheNewestEntries_ScrolledToTheTopTheFirst()
+    {
+        Game game = NewGame();
+        Days(30);
+        game.FuncUI.ReportClick();
+        string[] rows = ReportRows();
+        Assert.True(rows.Length < Data.GetReportStr().Count);
+        Assert.Equal(Data.GetReportStr().TakeLast(rows.Length), rows);
+        Assert.Equal("♢  第1年2月1日", rows.Last());
+        Assert.Contains(rows, row => row.StartsWith("租金：¥7,000"));
+
+        GameObject.Find("Game/reportUI/list0").GetComponent<ScrollRect>().normalizedPosition = new Vector2(0, 1);
+        Assert.Equal("卡卡工作室成立了！", ReportRows()[0]);
     }
 
     [Theory]
