@@ -87,7 +87,7 @@ static class Program
         }
         if (type == null)
         {
-            Console.WriteLine(path == null ? "unknown command: " + line : "no " + parts[0] + " at: " + path);
+            Console.WriteLine(path == null ? "unknown command: " + line : "no " + call[0] + " at: " + path);
             return 1;
         }
         if (target != null && !target.gameObject.activeInHierarchy && call[1] != "Show")
