@@ -125,6 +125,7 @@ namespace UnityEngine
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
+
         public void SetParent(Transform p)
         {
             if (parentTransform == p) return;
