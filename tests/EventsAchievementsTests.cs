@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -29,9 +28,7 @@ public class EventsAchievementsTests
             $"<kakaku version=\"1\" studioname=\"测试\" hotelLvl=\"1\" money=\"{money}\" shengwang=\"30\" gameday=\"{day}\" time=\"t\" time2=\"1\" pos=\"10\" begintime=\"2\" endtime=\"0\" saturday=\"0\" sunday=\"0\" {extra}>" +
             $"<stafflist>{staff}</stafflist><projectlist>{projects}</projectlist><zhaopinlist></zhaopinlist><gameeventlist>{events}</gameeventlist><tail/></kakaku>");
         G.MainUI.Load();
-        GameObject cell = GameObject.Find("Game/savefileUI/Scroll View/1");
-        EventSystem.current.SetSelectedGameObject(cell);
-        cell.GetComponent<Button>().onClick.Invoke();
+        Scene.Press("Game/savefileUI/Scroll View/1");
         G.PopBox.BtnClickEvent(0);
         G.FuncUI.RunClick();
     }
