@@ -40,6 +40,10 @@ static class Program
             {
                 Console.WriteLine("error: " + e.InnerException);
             }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
+            {
+                Console.WriteLine("bad argument: " + e.Message);
+            }
             for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++)
             {
                 EngineLoop.RunFrame();

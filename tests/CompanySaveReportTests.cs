@@ -55,7 +55,7 @@ public class CompanySaveReportTests
     }
 
     // 校园招聘, 录用第一位应聘者, 立项《星海》并让他开发 (到第10天)
-    static PeopleInfo StudioWithStaff(Game game)
+    static PeopleInfo StudioWithStaff(Game game, string projectName = "星海")
     {
         game.FuncUI.ZhaoPingClick();
         game.ZhaoPingUI.ZhaoPinFunClick(0);
@@ -72,7 +72,7 @@ public class CompanySaveReportTests
         game.ZhaoPingUI.BackClick();
 
         game.FuncUI.NewProjectClick();
-        At<InputField>("Game/newprojectSetUI/inputfieldName").text = "星海";
+        At<InputField>("Game/newprojectSetUI/inputfieldName").text = projectName;
         game.NewProjectUI.BtnClickEvent(0);
         List<CellDataInfo> staff;
         Data.GetPeoPleList(out staff);
@@ -156,13 +156,13 @@ public class CompanySaveReportTests
     public void SaveToSlot1_ThenLoadInFreshScene_BringsTheStudioBack()
     {
         Game game = NewGame();
-        PeopleInfo peo = StudioWithStaff(game);
+        PeopleInfo peo = StudioWithStaff(game, "星&海");
         game.FuncUI.ClickFunc(2);
         game.SheBeiUI.Time1ToggleClick(4);
         Projectinfo project = Data.GetProjectInfoByNum(1);
         Assert.True(0 < project.CodeProValue);
         string before = ScreenOf(game);
-        Assert.True(before.Contains("项目：《星海》") && before.Contains(peo.GetName() + "|") && before.Contains("应聘人数：1"));
+        Assert.True(before.Contains("项目：《星&海》") && before.Contains(peo.GetName() + "|") && before.Contains("应聘人数：1"));
         string events = Data.GameEventM.Save();
 
         game.FuncUI.ClickFunc(4);
@@ -186,6 +186,13 @@ public class CompanySaveReportTests
         Assert.Equal(peo.GetName(), members.Single().GetName());
         Assert.Equal((4, 0, false, false), (Data.GetTime1(), Data.GetTime2(), Data.GetIsSaturday(), Data.GetIsSunday()));
         Assert.Equal(events, Data.GameEventM.Save());
+
+        game.FuncUI.ZhaoPingClick();
+        Press("Game/zhaoPingUI/Scroll View/0/Panel/btn1");
+        Press("Game/commonListUI/list/0");
+        game.PopBox.BtnClickEvent(0);
+        Data.GetPeoPleList(out List<CellDataInfo> staff);
+        Assert.Equal(new[] { 1, 2 }, staff.Cast<PeopleInfo>().Select(p => p.JobNumber));
     }
 
     [Fact]

@@ -203,6 +203,15 @@ public class EventsAchievementsTests
     }
 
     [Fact]
+    public void PopularGenreAlsoComesByChanceAfterTheFirstMonths()
+    {
+        UnityEngine.Random.InitState(3);
+        LoadSave(90, 3000000);
+        Until("爆款游戏");
+        Assert.True(90 < D.Day);
+    }
+
+    [Fact]
     public void EpidemicHolidayStopsWorkAndTheDonationRaisesReputation()
     {
         UnityEngine.Random.InitState(3);

@@ -115,6 +115,19 @@ public class RecruitmentStaffTests
     }
 
     [Fact]
+    public void CampaignCostRisesWithTheYear()
+    {
+        Game game = NewGame();
+        for (int i = 0; i < 360; i++)
+        {
+            Data.NextDay();
+        }
+        game.FuncUI.ZhaoPingClick();
+        game.ZhaoPingUI.ZhaoPinFunClick(0);
+        Assert.Equal("招聘时长：30天\n招聘费用：¥25,000", Scene.Text("Game/zhaopinSetUI/plane/des"));
+    }
+
+    [Fact]
     public void StaffDetailRaiseTakeOffAndFire()
     {
         Game game = NewGame();

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,5 +22,25 @@ public class StartTests
             Assert.False(screen.gameObject.activeSelf, screen.name);
         }
         Assert.True(Game.TurnBased.IsPause);
+    }
+
+    [Fact]
+    public void HostGoesOnAfterAnArgumentOfTheWrongForm()
+    {
+        Scene.NewDataDir();
+        EngineLoop.Reset();
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetIn(new StringReader("MusicManager.PlayMusic NoSuchSound\nset Game/reportUI/list0=abc\nMainUI.Begin\n"));
+        Console.SetOut(output);
+        try
+        {
+            Type.GetType("Program, Example").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("Game/popBox/plane/title: 新手指引", output.ToString());
     }
 }

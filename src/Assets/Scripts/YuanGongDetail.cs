@@ -116,8 +116,8 @@ public class YuanGongDetail : MonoBehaviour, IUIManager
         }
         else if (type == 3)//移出岗位
         {
+            FuncBox(curFunType);
         }
-        FuncBox(curFunType);
     }
 
     private void FuncBox(int type)

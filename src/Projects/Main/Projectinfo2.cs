@@ -559,7 +559,7 @@ public class Projectinfo : CellDataInfo {
 		sb.Append ("\n</scorelist>\n");
 		string saveStr = string.Format("<project number=\"{0}\" name=\"{1}\" xiliang=\"{2}\" shangjia=\"{3}\" type=\"{4}\"  artpro=\"{5}\" codepro=\"{6}\" artqua=\"{7}\" codequa=\"{8}\" artwidget=\"{9}\" codewidget=\"{10}\"  adswidget=\"{11}\" gameincome=\"{12}\" scorecount=\"{13}\" totalscore=\"{14}\" gamequality=\"{15}\" isverygood=\"{16}\" lifecycle=\"{17}\" beforedown=\"{18}\" beforeincome=\"{19}\" todaydown=\"{20}\" todayincome=\"{21}\" monthincome=\"{22}\"  monthcost=\"{23}\"  downnum=\"{24}\"  isaddxiaolv=\"{25}\" >{26}</project>", 
 		                               		ProjectNum,
-		                               		Name,
+		                               		System.Security.SecurityElement.Escape(Name),
 		                               		LiXiangTime,
 		                               		ShangJiaTime,
 		                               		(int)ProjectType,

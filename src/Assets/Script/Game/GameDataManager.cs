@@ -335,7 +335,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
     {
         int realvalue = value;
         long oldvalue = HotelMoney;
-        realvalue=(int)Mathf.Min(value, oldvalue);
+        realvalue=(int)Math.Min(value, oldvalue);
         DeductMoney(realvalue);
         return realvalue;
     }
@@ -846,6 +846,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
             fileinfo.timeLong = long.Parse(xml.GetAttribute("time2"));
 
             fileinfo.IsNull = false;
+            return true;
         }
         return false;
     }
@@ -1051,6 +1052,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
         {
             PeopleInfo  info= new PeopleInfo();
             info.Open(xe);
+            peoplejobNum = Mathf.Max(peoplejobNum, info.JobNumber);
             peopleInfoList.Add(info);
         }
     }

@@ -34,7 +34,7 @@ public class PopulargGameEvent : GameEvent
     {
         base.Update(day);
         long hotelMoney = Game.GameDataManager.HotelMoney;
-        tempMoney = (int)(hotelMoney * 0.2f);
+        tempMoney = (long)(hotelMoney * 0.2f);
         long moneyMin   = 400000;
         long moneyMax   = 50000000;
 

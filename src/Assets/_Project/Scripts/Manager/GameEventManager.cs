@@ -125,7 +125,7 @@ public class GameEventManager : IGameManager {
                 {
                     isnext = true;
                 }
-                else if (40 < timeinfo.day && UnityEngine.Random.Range(0f, 1f) <= 0.16f)
+                else if (40 < timeinfo.totalDay && UnityEngine.Random.Range(0f, 1f) <= 0.16f)
                 {
                     isnext = true;
                 }

@@ -409,7 +409,7 @@ public static class GlobaleData
 			return u;
 		}
 
-		float u1 = UnityEngine.Random.Range(0f , 1f);
+		float u1 = UnityEngine.Random.Range(float.Epsilon , 1f);
 		float u2 = UnityEngine.Random.Range(0f , 1f);
 
 		float temp = Mathf.Sqrt(-2 * Mathf.Log(u1)) * Mathf.Sin(2 * Mathf.PI * u2);

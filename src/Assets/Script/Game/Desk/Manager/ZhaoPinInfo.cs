@@ -51,7 +51,7 @@ public class ZhaoPinInfo : CellDataInfo
     public int GetCost()
     {
         int year = Game.GameDataManager.GetTimeInfo().year;
-        year = Mathf.Min(1, 20);
+        year = Mathf.Min(year, 20);
 
         int cost = year * 5000;
 
