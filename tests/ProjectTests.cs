@@ -204,7 +204,7 @@ public class ProjectTests
     {
         Scene.Load();
         UnityEngine.Random.InitState(3);
-        for (int t = 0; t < (int)ProjectType.count; t++)
+        for (int t = 0; t < (int)ProjectType.ProjectType_count; t++)
         {
             ProjectType type = (ProjectType)t;
             GameResultInfo low = GlobaleData.GetGameResultInfo(type, 5, 5, 50);

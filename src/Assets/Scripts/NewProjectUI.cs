@@ -84,7 +84,7 @@ public class NewProjectUI : MonoBehaviour, IUIManager
 
         //init types
         dropdown.options.Clear();
-        for (int i = 0; i < (int)ProjectType.count; i++)
+        for (int i = 0; i < (int)ProjectType.ProjectType_count; i++)
         {
             Dropdown.OptionData item = new Dropdown.OptionData();
             item.text = LgManager.GetGameTypeInfoLg((ProjectType)i);

@@ -544,7 +544,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
         for (int i = 0; i < totalCount; i++)
         {
             PeopleInfo peo = peopleInfoList[i];
-            if (peo.PeoType == PeopleType.PeopleType_art)
+            if (peo.PeoType == PeopleType.meishu)
             {
                 artNum++;
             }

@@ -62,7 +62,7 @@ public class ZhaoPinInfo : CellDataInfo
         }
         else
         {
-            if (ZhaoPinType == ZhaoPingType.ZhaoPingType_liuhc)
+            if (ZhaoPinType == ZhaoPingType.ZhaoPingType_xiaozhao)
             {
                 int all = 15000 + cost;
                 return all;

@@ -21,15 +21,13 @@ public enum ProjectType
     xiuxian,
     yizhi,
     zuanshi,
-    count,
-    ProjectType_count = count,
+    ProjectType_count,
 }
 
 public enum PeopleType
 {
     meishu = 0,
     chengxu,
-    PeopleType_art = meishu,
 }
 
 public enum XueLiType
@@ -46,7 +44,6 @@ public enum ZhaoPingType
     ZhaoPingType_xiaozhao = 0,  // 校园招聘
     ZhaoPingType_shehui,        // 社会招聘
     ZhaoPingType_lietou,        // 猎头
-    ZhaoPingType_liuhc = ZhaoPingType_xiaozhao,
 }
 
 public enum TitelType
