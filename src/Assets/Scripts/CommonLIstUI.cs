@@ -206,7 +206,7 @@ public class CommonLIstUI : MonoBehaviour, IUIManager
     {
         transform.gameObject.SetActive(true);
         transform.SetAsLastSibling();
-        SetDufaultSort();
+        SetDefaultSort();
     }
     
     /// <summary>
@@ -255,7 +255,7 @@ public class CommonLIstUI : MonoBehaviour, IUIManager
     /// <summary>
     /// 设置默认排序
     /// </summary>
-    private void SetDufaultSort()
+    private void SetDefaultSort()
     {
         for (int i = 0; i < listTitlesState.Length; i++) {
             listTitlesState[i] = false;
@@ -288,7 +288,7 @@ public class CommonLIstUI : MonoBehaviour, IUIManager
         }
     }
 
-    public void RemveDataInfo(CellDataInfo info)
+    public void RemoveDataInfo(CellDataInfo info)
     {
         commonListUIInfo.cellDataInfoList.Remove(info);
     }

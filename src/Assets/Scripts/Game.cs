@@ -391,9 +391,9 @@ public class Game : MonoBehaviour {
     void Update () {
 		
 	}
-    public void UpdateHotleShowInfo()
+    public void UpdateHotelShowInfo()
     {
-        FuncUI.UpdateHotleInfo();
+        FuncUI.UpdateHotelInfo();
     }
     public void ResumePause()
     {

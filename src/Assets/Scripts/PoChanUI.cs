@@ -26,7 +26,7 @@ public class PoChanUI : MonoBehaviour, IUIManager
     {
         titleText.text = LgManager.GetLgById(271);
 
-        string hotelName = Game.GameDataManager.GetHotleName2();
+        string hotelName = Game.GameDataManager.GetHotelName2();
         TimeInfo timeInfo = Game.GameDataManager.GetTimeInfo();
         string str1 = LgManager.GetLgById(272);
         string str2 = string.Format(str1, hotelName,timeInfo.year,timeInfo.month,timeInfo.day);

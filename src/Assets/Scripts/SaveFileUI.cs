@@ -48,8 +48,8 @@ public class SaveFileUI : MonoBehaviour, IUIManager
         if (!info.IsNull)
         {
             string moneyStr = LgManager.GetLgById(24);
-            string hotleName = Game.GameDataManager.GetHotleName2(info.hotleName);
-            hotleName = string.Format("<size=30>{0}</size>", hotleName);
+            string hotelName = Game.GameDataManager.GetHotelName2(info.hotelName);
+            hotelName = string.Format("<size=30>{0}</size>", hotelName);
 
 
             string info1 = string.Format(moneyStr, LgManager.GetLgById(17), (LgManager.GetMoneyStr(info.money)));
@@ -64,7 +64,7 @@ public class SaveFileUI : MonoBehaviour, IUIManager
 
             string curTime = info.time;
 
-            text1.text = string.Format("{0}\n{1}\n{2}", hotleName, info1, info3);
+            text1.text = string.Format("{0}\n{1}\n{2}", hotelName, info1, info3);
             text2.text = string.Format("{0}\n{1}", time, curTime);
 
         }

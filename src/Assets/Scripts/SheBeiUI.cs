@@ -4,8 +4,8 @@ using DG.Tweening;
 
 public class SheBeiUI : MonoBehaviour, IUIManager
 {
-    private Text tragetText1;
-    private Text tragetText2;
+    private Text targetText1;
+    private Text targetText2;
     private GameObject finishImg;
     private Text gongweiText;
     [SerializeField]
@@ -18,8 +18,8 @@ public class SheBeiUI : MonoBehaviour, IUIManager
     public void Init()
     {
         var cell = rootNode.Find("cell0");
-        tragetText1 = cell.Find("text1").GetComponent<Text>();
-        tragetText2 = cell.Find("text2").GetComponent<Text>();
+        targetText1 = cell.Find("text1").GetComponent<Text>();
+        targetText2 = cell.Find("text2").GetComponent<Text>();
         finishImg = cell.Find("Image").gameObject;
 
         var cell2 = rootNode.Find("cell1");
@@ -142,7 +142,7 @@ public class SheBeiUI : MonoBehaviour, IUIManager
     {
         //任务信息
         string str = LgManager.GetLgById(24);
-        tragetText1.text = string.Format(str, LgManager.GetLgById(232), LgManager.GetLgById(233));
+        targetText1.text = string.Format(str, LgManager.GetLgById(232), LgManager.GetLgById(233));
 
         bool isFinish = Game.GameDataManager.GetIsFinishTarget();
         string textStr = string.Empty;
@@ -156,7 +156,7 @@ public class SheBeiUI : MonoBehaviour, IUIManager
             textStr2 = string.Format(str, LgManager.GetLgById(230), Game.GameDataManager.GetHotelMoneyStr());
         }
         textStr = string.Format("{0}     {1}", LgManager.GetLgById(229), textStr2);
-        tragetText2.text = textStr;
+        targetText2.text = textStr;
 
         finishImg.SetActive(isFinish);
 
@@ -232,10 +232,10 @@ public class SheBeiUI : MonoBehaviour, IUIManager
     {
         if (type == 0)
         {
-            TimeInfo tiemInfo = Game.GameDataManager.GetTimeInfo();
+            TimeInfo timeInfo = Game.GameDataManager.GetTimeInfo();
 
             int curNum = Game.Instance.PopBox.GetCurNum();
-            int cost = GlobaleData.GetPosNumCost(curNum, tiemInfo.year);
+            int cost = GlobaleData.GetPosNumCost(curNum, timeInfo.year);
             if (Game.GameDataManager.DeductMoney(cost))
             {
                 Game.GameDataManager.AddPosNum(curNum);

@@ -7,16 +7,16 @@ public class TurnBased : MonoBehaviour, IGameManager
     private float stepTime = 0.6f;//没有暂停时每个日子停留时间
 
     private float pauseStep;
-    private bool isPasue = true;
+    private bool isPause = true;
 
     public float Speed { get; set; }//速度值跟时间对应关系  0.01f = 1秒
 
     public bool IsPause { 
         get { 
-            return isPasue; 
+            return isPause; 
         }
         set {
-            isPasue = value;
+            isPause = value;
             Game.Instance.PauseDay();
         }
     }

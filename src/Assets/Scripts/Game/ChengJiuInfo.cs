@@ -8,11 +8,11 @@ public class ChengJiuInfo : CellDataInfo
     public ChengJiuType ChengJiuType { get; set; }
     public override string GetName()
     {
-        return LgManager.GetChenhgJiuName(ChengJiuType);
+        return LgManager.GetChengJiuName(ChengJiuType);
     }
     public string GetDes()
     {
-        return LgManager.GetChenhgJiuDes(ChengJiuType);
+        return LgManager.GetChengJiuDes(ChengJiuType);
     }
     public bool IsFinish { get; set; }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FileInfo : CellDataInfo
 {
-    public string hotleName;
+    public string hotelName;
     public int lvl;
     public long money;
     public int shengwang;

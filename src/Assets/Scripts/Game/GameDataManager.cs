@@ -27,7 +27,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
     //成就管理
     private ChengJiuManager chengjiuM = new ChengJiuManager();
     //日志
-    private List<string> repotrStrList = new List<string>();
+    private List<string> reportStrList = new List<string>();
     //-----------------------------------end-------------------------------------
 
     //唯一存赞文件数
@@ -101,13 +101,13 @@ public class GameDataManager : MonoBehaviour , IGameManager
     {
         return hotelInfo.isSunday;
     }
-    public void SetTime1(int idnex)
+    public void SetTime1(int index)
     {
-        hotelInfo.time1 = idnex;
+        hotelInfo.time1 = index;
     }
-    public void SetTime2(int idnex)
+    public void SetTime2(int index)
     {
-        hotelInfo.time2 = idnex;
+        hotelInfo.time2 = index;
     }
     public void SetSaturday(bool b)
     {
@@ -118,7 +118,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
         hotelInfo.isSunday = b;
     }
 
-    public string HotleName
+    public string HotelName
     {
         get
         {
@@ -130,17 +130,17 @@ public class GameDataManager : MonoBehaviour , IGameManager
         }
     }
     //编辑名称
-    public void EditHotleName(string newname)
+    public void EditHotelName(string newname)
     {
-        HotleName = newname;
-        string str = string.Format(LgManager.GetLgById(239), GetHotleName2());
+        HotelName = newname;
+        string str = string.Format(LgManager.GetLgById(239), GetHotelName2());
         Game.GameDataManager.AddReport(str);
     }
-    public string GetHotleName2()
+    public string GetHotelName2()
     {
-        return string.Format("{0}{1}", HotleName, LgManager.GetLgById(4));
+        return string.Format("{0}{1}", HotelName, LgManager.GetLgById(4));
     }
-    public string GetHotleName2(string name)
+    public string GetHotelName2(string name)
     {
         return string.Format("{0}{1}", name, LgManager.GetLgById(4));
     }
@@ -348,14 +348,14 @@ public class GameDataManager : MonoBehaviour , IGameManager
         }
 
         HotelMoney -= value;
-        Game.Instance.UpdateHotleShowInfo();
+        Game.Instance.UpdateHotelShowInfo();
         return true;
     }
     //修改声望
     public void AddShengWang(int value)
     {
         HotelShengWang += value;
-        Game.Instance.UpdateHotleShowInfo();
+        Game.Instance.UpdateHotelShowInfo();
     }
     //声望改变
     public void SWJiangChange(int v)
@@ -406,11 +406,11 @@ public class GameDataManager : MonoBehaviour , IGameManager
     }
     public void AddReport(string str)
     {
-        repotrStrList.Add(str);
+        reportStrList.Add(str);
     }
     public List<string> GetReportStr()
     {
-        return repotrStrList;
+        return reportStrList;
     }
     public void HotelUpLvl()
     {
@@ -419,7 +419,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
         {
             HotelLvl = 8;
         }
-        Game.Instance.UpdateHotleShowInfo();
+        Game.Instance.UpdateHotelShowInfo();
     }
 
     //增加可留量比例
@@ -458,7 +458,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
         GameEventM.RemoveAllEvent();
         ChengJiuM.Reset();
         Day = 1;
-        repotrStrList.Clear();
+        reportStrList.Clear();
     }
     //获取酒店飙级
     public string GetHotelLvlStr()
@@ -826,11 +826,11 @@ public class GameDataManager : MonoBehaviour , IGameManager
             xmlDoc.Load(filepath);
 
             XmlElement xml = (XmlElement)xmlDoc.SelectSingleNode("kakaku");
-            fileinfo.hotleName = xml.GetAttribute("studioname");
+            fileinfo.hotelName = xml.GetAttribute("studioname");
             //去除编码没办法空格
             string newstr = string.Empty;
-            newstr = GlobaleData.GetNewReplaceStr(fileinfo.hotleName);
-            fileinfo.hotleName = newstr;
+            newstr = GlobaleData.GetNewReplaceStr(fileinfo.hotelName);
+            fileinfo.hotelName = newstr;
 
             fileinfo.lvl = int.Parse(xml.GetAttribute("hotelLvl"));
 
@@ -865,12 +865,12 @@ public class GameDataManager : MonoBehaviour , IGameManager
             xmlDoc.Load(filepath);
 
             XmlElement xml = (XmlElement)xmlDoc.SelectSingleNode("kakaku");
-            HotleName = xml.Attributes["studioname"].Value;
+            HotelName = xml.Attributes["studioname"].Value;
 
             //去除编码没办法空格
             string newstr = string.Empty;
-            newstr = GlobaleData.GetNewReplaceStr(HotleName);
-            HotleName = newstr;
+            newstr = GlobaleData.GetNewReplaceStr(HotelName);
+            HotelName = newstr;
 
             HotelLvl = int.Parse(xml.Attributes["hotelLvl"].Value);
             Day = int.Parse(xml.Attributes["gameday"].Value);
@@ -1016,7 +1016,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
 
         string text = string.Format("<kakaku  官方QQ群=\"{8}\" 郑重声明=\"为了避免存档失效，请勿随意修改存档\" version=\"{0}\" studioname=\"{1}\" hotelLvl=\"{2}\" money=\"{3}\" shengwang=\"{4}\" gameday=\"{5}\" time=\"{6}\" time2=\"{7}\" pos=\"{9}\"  begintime=\"{10}\" endtime=\"{11}\" saturday=\"{12}\" sunday=\"{13}\" isfinish=\"{14}\" isxiuxi=\"{15}\" populargame=\"{16}\">",
             1, //版本号
-            HotleName,//公司名称
+            HotelName,//公司名称
             HotelLvl,//公司级别
             HotelMoney,//酒店资金
             HotelShengWang,//酒店声望

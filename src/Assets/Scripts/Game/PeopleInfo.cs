@@ -351,11 +351,11 @@ public class PeopleInfo : CellDataInfo
         Sex = resultinfo.sex;
 
 
-       int surNameId = 0, NameIdNameId = 0;
-        LgManager.RandomName(Sex, ref surNameId, ref NameIdNameId);
+       int surNameId = 0, nameId = 0;
+        LgManager.RandomName(Sex, ref surNameId, ref nameId);
 
         SurnameId = surNameId;
-        NameId = NameIdNameId;
+        NameId = nameId;
 
         BirthDay = Random.Range(1, 360);
     }

@@ -144,7 +144,7 @@ public enum SaveType
 
 public enum InputInfoType
 {
-    InputInfoType_editHotleName = 0,
+    InputInfoType_editHotelName = 0,
 }
 
 public enum InputInfoBox_Type

@@ -117,7 +117,7 @@ public class GameEventManager : IGameManager {
                 gameEventList.Add(yueyue);
             }
            
-            if (IsHavePupolarEvent() == false)
+            if (IsHavePopularEvent() == false)
             {
                 bool isnext = false;
                 // 第一次大卖 ，确保时机
@@ -157,7 +157,7 @@ public class GameEventManager : IGameManager {
 		AddNextDayEvent();
 	}
 
-    private bool IsHavePupolarEvent()
+    private bool IsHavePopularEvent()
     {
         int c = gameEventList.Count;
         for (int id = 0; id < c; id++)
@@ -201,7 +201,7 @@ public class GameEventManager : IGameManager {
 
 	public bool UpdateEvent(int day)
 	{
-		RmoveDoneEvent();
+		RemoveDoneEvent();
 
 		List<GameEvent> lowPriorityList = new List<GameEvent>();
 		GetEventListByPriority(lowPriorityList , EventPriority.high);
@@ -223,7 +223,7 @@ public class GameEventManager : IGameManager {
 							info.year , info.month , info.day , info.totalDay , ge.EventType);
 					Debug.Log(str);
 
-					RmoveDoneEvent();
+					RemoveDoneEvent();
 
 					if (ge.EventType == GameEventType.event_nextday)
 					{
@@ -234,11 +234,11 @@ public class GameEventManager : IGameManager {
 				}
 			}
 		}
-		RmoveDoneEvent();
+		RemoveDoneEvent();
 		return false;
 	}
 
-	void RmoveDoneEvent()
+	void RemoveDoneEvent()
 	{
 		for(int i = gameEventList.Count-1 ; 0 <= i ; --i)
 		{

@@ -115,17 +115,17 @@ public static class GlobaleData
 
 	public static int GetPosNumCost(int num , int year)
 	{
-		int yeartmep = year * 1000;
-		yeartmep = Mathf.Min(20000 , yeartmep);
-		int jiangtanggemel = 11000;
+		int yearTemp = year * 1000;
+		yearTemp = Mathf.Min(20000 , yearTemp);
+		int posPrice = 11000;
 
-		jiangtanggemel += yeartmep;
+		posPrice += yearTemp;
 
 
 		float rate = LinearFunc(1 , 10 , 1f , 0.9f , num);
 		rate = Mathf.Max(0.75f , rate);
 		
-		float cost = rate * jiangtanggemel * num;
+		float cost = rate * posPrice * num;
 		return (int)(cost);
 	}
 
@@ -274,8 +274,8 @@ public static class GlobaleData
 
     public static void SetBtnTextState(Button btn , BtnState state)
     {
-        Text titile = btn.transform.Find("Text").GetComponent<Text>();
-        SetTextState(titile , state);
+        Text title = btn.transform.Find("Text").GetComponent<Text>();
+        SetTextState(title , state);
     }
 
     public static void SetTextState(Text title , BtnState state)

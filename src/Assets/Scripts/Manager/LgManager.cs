@@ -534,7 +534,7 @@ public static class LgManager
     #endregion
 
     #region 成就
-    public static string GetChenhgJiuName(ChengJiuType type)
+    public static string GetChengJiuName(ChengJiuType type)
     {
         switch (type)
         {
@@ -566,7 +566,7 @@ public static class LgManager
         }
     }
 
-    public static string GetChenhgJiuDes(ChengJiuType type)
+    public static string GetChengJiuDes(ChengJiuType type)
     {
         switch (type)
         {
@@ -632,7 +632,7 @@ public static class LgManager
         return "今天是卡卡的生日！卡卡是工作室最忠实的玩家，她给大家寄来了蛋糕，还附上了一个大红包。";
     }
 
-    public static string GetOtehrPeopleBirthday()
+    public static string GetOtherPeopleBirthday()
     {
         return "红包发下去了，寿星们开心极了，纷纷表示会更加努力工作！";
     }

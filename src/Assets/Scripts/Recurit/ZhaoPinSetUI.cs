@@ -201,11 +201,11 @@ public class ZhaoPinSetUI : MonoBehaviour, IUIManager
         zhaopininfo.ZhaoPinWagesMax = 8000;
         zhaopininfo.ZhaoPinXuiLiMin = XueLiType.XueLi_gaozhong;
 
-        UdpateInfo();
+        UpdateInfo();
         Show();
     }
 
-    void UdpateInfo()
+    void UpdateInfo()
     {
         ZhiWeiToggleClick((int)zhaopininfo.ZhaoPinPeoType);
         XueLiToggleClick((int)zhaopininfo.ZhaoPinXuiLiMin);

@@ -291,7 +291,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
     {
         scroViewList.HideAllCell();
         Hide();
-        Game.Instance.UpdateHotleShowInfo();
+        Game.Instance.UpdateHotelShowInfo();
         Game.Instance.ResumePause();
     }
 
@@ -337,7 +337,7 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
     {
         Game.GameDataManager.ZhaoPinManager.RemovePeople(curZhaoPinInfo, info);
 
-        Game.Instance.CommonLIstUI.RemveDataInfo(info);
+        Game.Instance.CommonLIstUI.RemoveDataInfo(info);
         Game.Instance.CommonLIstUI.DirUpdate(false);
     }
 

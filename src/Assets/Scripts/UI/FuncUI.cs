@@ -27,7 +27,7 @@ public class FuncUI : MonoBehaviour, IUIManager
     GameObject xiuxiNode;
 
     Text hotelNameText;
-    Text totolMoneyText;
+    Text totalMoneyText;
     Text hotelShengWangText;
 
     Button runBtn;
@@ -47,11 +47,11 @@ public class FuncUI : MonoBehaviour, IUIManager
     public void UpdateMoney()
     {
         string fst = LgManager.GetLgById(24);
-        string annotherNameStr = string.Format(fst,
+        string moneyStr = string.Format(fst,
           LgManager.GetLgById(17),
           LgManager.GetMoneySt3(Game.GameDataManager.HotelMoney));
 
-        totolMoneyText.text = annotherNameStr;
+        totalMoneyText.text = moneyStr;
     }
 
     public void UpdateShengWang()
@@ -62,9 +62,9 @@ public class FuncUI : MonoBehaviour, IUIManager
             Game.GameDataManager.HotelShengWang);
     }
 
-    public void UpdateHotleInfo()
+    public void UpdateHotelInfo()
     {
-        hotelNameText.text = Game.GameDataManager.GetHotleName2();
+        hotelNameText.text = Game.GameDataManager.GetHotelName2();
         UpdateMoney();
         UpdateShengWang();
         UpdateZhaoPinNum();
@@ -92,7 +92,7 @@ public class FuncUI : MonoBehaviour, IUIManager
         Button editName = hotelNameText.transform.Find("editname").GetComponent<Button>();
 
 
-        totolMoneyText = topNode.Find("totalMoney").GetComponent<Text>();
+        totalMoneyText = topNode.Find("totalMoney").GetComponent<Text>();
 
         hotelShengWangText = topNode.Find("shengwang").GetComponent<Text>();
 
@@ -199,14 +199,14 @@ public class FuncUI : MonoBehaviour, IUIManager
         Game.TurnBased.IsPause = true;
         Game.Instance.UpdateInitPauseState();
 
-        string hotleName = Game.GameDataManager.HotleName;
+        string hotelName = Game.GameDataManager.HotelName;
 
         InputInfo inputInfo;
         inputInfo = new InputInfo();
         inputInfo.titleStr = string.Empty;
         inputInfo.desStr = string.Empty;
-        inputInfo.type = (int)InputInfoType.InputInfoType_editHotleName;
-        inputInfo.defaultStr = hotleName;
+        inputInfo.type = (int)InputInfoType.InputInfoType_editHotelName;
+        inputInfo.defaultStr = hotelName;
 
         inputInfo.onCallback = EditNameClick;
 
@@ -264,14 +264,14 @@ public class FuncUI : MonoBehaviour, IUIManager
         if (info.asdState == AdsState.AdsState_playOk)
         {
             UnityEngine.Debug.Log("PlayAdsCallBack 2");
-            Game.GameDataManager.EditHotleName(tempEditName);
+            Game.GameDataManager.EditHotelName(tempEditName);
 
             Game.Instance.PopBox.Hide();
             Game.Instance.InputUI.Hide();
 
             Game.GameDataManager.ChengJiuM.AddStudioNameCount();
             Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
-            UpdateHotleInfo();
+            UpdateHotelInfo();
             UnityEngine.Debug.Log("PlayAdsCallBack 3");
         }
         UnityEngine.Debug.Log("PlayAdsCallBack 4");
@@ -291,24 +291,24 @@ public class FuncUI : MonoBehaviour, IUIManager
 
         Text indexText = cell.transform.Find("text1").GetComponent<Text>();
 
-        string fmoat = LgManager.GetLgById(24);
-        string nameStr = string.Format(fmoat, LgManager.GetLgById(95), LgManager.GetProjectName(info));
-        string jinduStr = string.Format(fmoat, LgManager.GetLgById(101),  info.StateStr());
+        string format = LgManager.GetLgById(24);
+        string nameStr = string.Format(format, LgManager.GetLgById(95), LgManager.GetProjectName(info));
+        string jinduStr = string.Format(format, LgManager.GetLgById(101),  info.StateStr());
 
 
-        string annotherNameStr = string.Empty;
+        string cellStr = string.Empty;
         if (info.IsShangJia())
         {
-            string totalStr = string.Format(fmoat, LgManager.GetLgById(254), LgManager.GetMoneyStr(info.GetGameTotalIncome()));
-            string todayStr = string.Format(fmoat, LgManager.GetLgById(252), info.TodayIncomeStr());
-            string todayXiaLiangStr = string.Format(fmoat, LgManager.GetLgById(253), info.TodayDownStr());
+            string totalStr = string.Format(format, LgManager.GetLgById(254), LgManager.GetMoneyStr(info.GetGameTotalIncome()));
+            string todayStr = string.Format(format, LgManager.GetLgById(252), info.TodayIncomeStr());
+            string todayXiaLiangStr = string.Format(format, LgManager.GetLgById(253), info.TodayDownStr());
 
-            annotherNameStr = string.Format("{0}\n{1}\n{2}\n{3}", nameStr, totalStr, todayStr, todayXiaLiangStr);
+            cellStr = string.Format("{0}\n{1}\n{2}\n{3}", nameStr, totalStr, todayStr, todayXiaLiangStr);
         }
         else
         {
-            string artProgressStr = string.Format(fmoat, LgManager.GetLgById(97), info.ArtProgressStr());
-            string codeProgressStr = string.Format(fmoat, LgManager.GetLgById(98), info.CodeProgressStr());
+            string artProgressStr = string.Format(format, LgManager.GetLgById(97), info.ArtProgressStr());
+            string codeProgressStr = string.Format(format, LgManager.GetLgById(98), info.CodeProgressStr());
 
 
             int artnum = 0;
@@ -329,11 +329,11 @@ public class FuncUI : MonoBehaviour, IUIManager
             }
             codeProgressStr = string.Format("{0}  ( {1} )", codeProgressStr, LgManager.GetPeoPleNumLgIsRed(codenum, isshowCodeRed));
 
-            annotherNameStr = string.Format("{0}\n{1}\n{2}\n{3}", nameStr, artProgressStr, codeProgressStr, jinduStr);
+            cellStr = string.Format("{0}\n{1}\n{2}\n{3}", nameStr, artProgressStr, codeProgressStr, jinduStr);
         }
 
 
-        indexText.text = annotherNameStr;
+        indexText.text = cellStr;
 
         Button delBtn = cell.transform.Find("del").GetComponent<Button>();
         delBtn.onClick.RemoveListener(DelProjectInfo);
@@ -352,19 +352,19 @@ public class FuncUI : MonoBehaviour, IUIManager
         xiaolvBtn.onClick.AddListener(AddXiaolvInfo);
 
 
-        bool neeedAddxiaolv = info.IsAddXiaoLv;
+        bool needAddxiaolv = info.IsAddXiaoLv;
 
-        GameObject bleedingEdge = cell.transform.Find("jiasu").gameObject;
-        bleedingEdge.SetActive(false);
-        if (neeedAddxiaolv && !info.IsShangJia())
+        GameObject jiasuNode = cell.transform.Find("jiasu").gameObject;
+        jiasuNode.SetActive(false);
+        if (needAddxiaolv && !info.IsShangJia())
         {
-            bleedingEdge.SetActive(true);
+            jiasuNode.SetActive(true);
         }
 
 
-        bool isfininsh = info.IsFinish();
+        bool isFinish = info.IsFinish();
 
-        if (isfininsh && !info.IsShangJia())
+        if (isFinish && !info.IsShangJia())
         {
             shangjiaBtn.gameObject.SetActive(true);
         }
@@ -373,7 +373,7 @@ public class FuncUI : MonoBehaviour, IUIManager
             shangjiaBtn.gameObject.SetActive(false);
         }
 
-        if (!neeedAddxiaolv && !isfininsh)
+        if (!needAddxiaolv && !isFinish)
         {
             xiaolvBtn.gameObject.SetActive(true);
         }
@@ -422,7 +422,7 @@ public class FuncUI : MonoBehaviour, IUIManager
         else if (type == 1)
         {
 
-            Game.Instance.ProjectDetail.Show(curProjectInfo, PeojectDetailBackCallBack);
+            Game.Instance.ProjectDetail.Show(curProjectInfo, ProjectDetailBackCallBack);
 
         }
         else if (type == 2)
@@ -488,7 +488,7 @@ public class FuncUI : MonoBehaviour, IUIManager
         }
     }
 
-    private void PeojectDetailBackCallBack(Projectinfo info)
+    private void ProjectDetailBackCallBack(Projectinfo info)
     {
         curProjectInfo = null;
         UpdateProjectInfoList();
@@ -644,7 +644,7 @@ public class FuncUI : MonoBehaviour, IUIManager
         }
 
         UpdateZhanZhuState();
-        UpdateHotleInfo();
+        UpdateHotelInfo();
 
 
         UpdateRunState(Game.TurnBased.IsPause);
@@ -821,7 +821,7 @@ public class FuncUI : MonoBehaviour, IUIManager
 
             Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
 
-            UpdateHotleInfo();
+            UpdateHotelInfo();
 
             string str = string.Format(LgManager.GetLgById(267), LgManager.GetMoneyStr(tempMoney), shengwang);
 

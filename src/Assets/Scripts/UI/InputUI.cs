@@ -66,7 +66,7 @@ public class InputUI : MonoBehaviour, IUIManager
             contextText.text = info.desStr;
         }
 
-        if (info.type == (int)InputInfoType.InputInfoType_editHotleName)
+        if (info.type == (int)InputInfoType.InputInfoType_editHotelName)
         {
             typeText.text = LgManager.GetLgById(4);
         }
@@ -85,7 +85,7 @@ public class InputUI : MonoBehaviour, IUIManager
     /// </summary>
     public void RandomName()
     {
-        if (inputInfo.type == (int)InputInfoType.InputInfoType_editHotleName)
+        if (inputInfo.type == (int)InputInfoType.InputInfoType_editHotelName)
         {
             string str = LgManager.RandomStudioName();
             inputfield.text = str;

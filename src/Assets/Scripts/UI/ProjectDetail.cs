@@ -340,7 +340,7 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
         return 0;
     }
     void RemoveCommonListCell(PeopleInfo info){
-        Game.Instance.CommonLIstUI.RemveDataInfo(info);
+        Game.Instance.CommonLIstUI.RemoveDataInfo(info);
         Game.Instance.CommonLIstUI.DirUpdate(false);
         curClickPeoPleInfo = null;
     }

@@ -31,7 +31,7 @@ public class ReportUI : MonoBehaviour, IUIManager {
         UpdateScroView(curY);
     }
     public void Show() {
-        int num = InintData();
+        int num = InitData();
         scroview.normalizedPosition = new Vector2(0,0);
         OnScrollRectValueChange(Vector2.zero);
         transform.gameObject.SetActive(true);
@@ -48,23 +48,23 @@ public class ReportUI : MonoBehaviour, IUIManager {
 
     Text Getcell(string str)
     {
-        Text resutl = null;
+        Text result = null;
         for (int i = 0; i < cellList.Count; ++i) {
             if(!cellList[i].gameObject.activeSelf){
-                resutl = cellList[i];
-                return resutl;
+                result = cellList[i];
+                return result;
             }
         }
-        resutl = Instantiate(celltextPrefab);
-        resutl.text = str;
-        resutl.transform.SetParent(scroview.content.transform);
-        resutl.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-        cellList.Add(resutl);
-        resutl.gameObject.SetActive(true);
-        return resutl;
+        result = Instantiate(celltextPrefab);
+        result.text = str;
+        result.transform.SetParent(scroview.content.transform);
+        result.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        cellList.Add(result);
+        result.gameObject.SetActive(true);
+        return result;
     }
 
-    int InintData(){
+    int InitData(){
         List<string> clist = Game.GameDataManager.GetReportStr();
         posyList.Clear();
         int num = clist.Count;

@@ -89,7 +89,7 @@ public class YuanGongUI : MonoBehaviour,IUIManager
         TitleClick(curIndex);
     }
 
-    void SetDufaultSort()
+    void SetDefaultSort()
     {
         for (int i = 0; i < listTitlesState.Length; ++i)
         {
@@ -208,7 +208,7 @@ public class YuanGongUI : MonoBehaviour,IUIManager
             
         }
         scroViewList.UpdateCellPrefab(cellPrefab);
-        SetDufaultSort();
+        SetDefaultSort();
     }
 
     void UpdateList(bool isReset = true)

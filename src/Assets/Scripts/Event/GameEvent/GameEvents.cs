@@ -82,11 +82,11 @@ public class PayoffEvent : GameEvent
         long monthWages = Game.GameDataManager.GetMonthWages();//一个月员工工资
         long projectMonthIncome = Game.GameDataManager.GetProjectMonthIncome();//一个月项目工资
         totalMonthPay = rentCost + projectMonthCost + monthWages;
-        string fomat = LgManager.GetLgById(24);
-        string re1 = string.Format(fomat,LgManager.GetLgById(160),LgManager.GetMoneyStr(rentCost));
-        string re2 = string.Format(fomat,LgManager.GetLgById(162),LgManager.GetMoneyStr(projectMonthCost));
-        string re3 = string.Format(fomat,LgManager.GetLgById(163),LgManager.GetMoneyStr(monthWages));
-        string re4 = string.Format(fomat, LgManager.GetLgById(165), LgManager.GetMoneyStr(projectMonthIncome));
+        string format = LgManager.GetLgById(24);
+        string re1 = string.Format(format,LgManager.GetLgById(160),LgManager.GetMoneyStr(rentCost));
+        string re2 = string.Format(format,LgManager.GetLgById(162),LgManager.GetMoneyStr(projectMonthCost));
+        string re3 = string.Format(format,LgManager.GetLgById(163),LgManager.GetMoneyStr(monthWages));
+        string re4 = string.Format(format, LgManager.GetLgById(165), LgManager.GetMoneyStr(projectMonthIncome));
         string restr = string.Format(LgManager.GetLgById(164), LgManager.GetMoneyStr(totalMonthPay));
         long incomeAndPay = projectMonthIncome - totalMonthPay;
         string incomeAndPaystr = string.Empty;
@@ -147,9 +147,9 @@ public class BaohufeiEvent : GameEvent
         base.Update(day);
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         info.title = string.Empty;
-        long hotlemoney = Game.GameDataManager.HotelMoney;
+        long hotelMoney = Game.GameDataManager.HotelMoney;
         int lvl = Game.GameDataManager.HotelLvl;
-        Money = (int)(UnityEngine.Random.Range(0.05f, 0.08f) * hotlemoney);
+        Money = (int)(UnityEngine.Random.Range(0.05f, 0.08f) * hotelMoney);
         Money = UnityEngine.Mathf.Max(20000, Money);
         Money = UnityEngine.Mathf.Min(Money,2000000);
         info.des = string.Format(LgManager.GetEventDes(0), LgManager.GetMoneyStr(Money));
@@ -254,11 +254,11 @@ public class PlayAdsEvent : GameEvent
     public override bool Update(int day)
     {
         base.Update(day);
-        long hotlemoney = Game.GameDataManager.HotelMoney;
-        long minMoney = hotlemoney / 15;
+        long hotelMoney = Game.GameDataManager.HotelMoney;
+        long minMoney = hotelMoney / 15;
         minMoney = (long)Mathf.Max(80000,minMoney);
         minMoney = (long)Mathf.Min(800000,minMoney);
-        long maxMoney = hotlemoney / 10;
+        long maxMoney = hotelMoney / 10;
         maxMoney = (long)Mathf.Max(100000,maxMoney);
         maxMoney = (long)Mathf.Max(maxMoney,minMoney+100000);
         maxMoney = (long)Mathf.Min(2000000,maxMoney);
@@ -374,8 +374,8 @@ public class KakaBirthdayEvent : GameEvent
     public override bool Update(int day)
     {
         base.Update(day);
-        long hotleMoney = Game.GameDataManager.HotelMoney;
-        money = (int)(hotleMoney * 0.1f);
+        long hotelMoney = Game.GameDataManager.HotelMoney;
+        money = (int)(hotelMoney * 0.1f);
         money = Mathf.Max(100000,money);
         money = Mathf.Min(5000000,money);
         string hongbao = string.Format(LgManager.GetLgById(208), LgManager.GetMoneyStr(money));
@@ -500,7 +500,7 @@ public class OtherBirthdayEvent : GameEvent
             int re = money * birthdayList.Count;
             if(Game.GameDataManager.DeductMoney(re))
             {
-                string msg = LgManager.GetOtehrPeopleBirthday();
+                string msg = LgManager.GetOtherPeopleBirthday();
                 PopBoxInfo info = new PopBoxInfo(string.Empty);
                 info.title = LgManager.GetLgById(200);
                 info.des = msg;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class YuYueEvent : GameEvent
 {
-    int tempmoeny = 0;
+    int tempMoney = 0;
     public YuYueEvent(int beginTime)
         : base(beginTime)
     {
@@ -19,8 +19,8 @@ public class YuYueEvent : GameEvent
     public override bool Update(int day)
     {
         base.Update(day);
-        tempmoeny     = 100000;
-        string des    = string.Format(LgManager.GetEventDes(58), 50000, LgManager.GetMoneyStr(tempmoeny));
+        tempMoney     = 100000;
+        string des    = string.Format(LgManager.GetEventDes(58), 50000, LgManager.GetMoneyStr(tempMoney));
         PopBoxInfo info = new PopBoxInfo("");
         info.title = LgManager.GetLgById(215);  
         info.des   = des;
@@ -52,7 +52,7 @@ public class YuYueEvent : GameEvent
 
     void ResultEvent(int type)
     {
-        int money = tempmoeny;
+        int money = tempMoney;
         int beiNum = 1;
         if (type == 0)
         {
@@ -61,7 +61,7 @@ public class YuYueEvent : GameEvent
             Game.GameDataManager.ChengJiuM.AddPalyAdsCount();
         }
 
-        string moneystr = LgManager.GetMoneyStr(tempmoeny, beiNum);
+        string moneystr = LgManager.GetMoneyStr(tempMoney, beiNum);
         string tempStr  = string.Format(LgManager.GetLgById(216), moneystr);
         Game.Instance.LogTextUI.Show(tempStr, LogType.LogType_good);
         Game.GameDataManager.AddMoney(money);
