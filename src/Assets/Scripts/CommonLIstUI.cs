@@ -108,7 +108,6 @@ public class CommonLIstUI : MonoBehaviour, IUIManager
         int count = 11;
         List<Vector2> posList = new List<Vector2>();
         for (int i = 0; i < count; i++) {
-            string name = string.Format("title_{0}", i);
             listTitles[i].gameObject.SetActive(false);
         }
 
@@ -219,7 +218,7 @@ public class CommonLIstUI : MonoBehaviour, IUIManager
             PeopleInfo peoY = (PeopleInfo)y;
             bool isDown = listTitlesState[(int)curIndex];
             int flg = isDown == true ? 1 : -1;
-            if ((int)curIndex == (int)TitelType.TitelType_name) {
+            if (curIndex == TitelType.TitelType_name) {
                 return flg * string.Compare(peoX.GetName(), peoY.GetName());
             } else if (curIndex == TitelType.TitelType_ability) {
                 return flg * peoX.Ability.CompareTo(peoY.Ability);

@@ -158,8 +158,7 @@ public class NewProjectUI : MonoBehaviour, IUIManager
 
         moneyText.text = Game.GameDataManager.GetTotalHotelMoneyStr();
 
-        string tempStr1 = (string.Format("adsincome={0},eneryMoney={1},artlove={2},codelove={3}", resultInfo.adsIncome,resultInfo.moneyrate, resultInfo.artLove, resultInfo.codeLove));
-        infotext.text = tempStr1;
+        infotext.text = string.Format("adsincome={0},eneryMoney={1},artlove={2},codelove={3}", resultInfo.adsIncome,resultInfo.moneyrate, resultInfo.artLove, resultInfo.codeLove);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ public class OtherGame : MonoBehaviour
 
     private void AddCell(GameType type)
     {
-        OtherGameCell newCell = (OtherGameCell)GameObject.Instantiate(cellPrefab);
+        OtherGameCell newCell = GameObject.Instantiate(cellPrefab);
         this.BuilderGameCell(type,newCell);
 
         newCell.transform.SetParent(transform);

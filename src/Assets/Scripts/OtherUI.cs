@@ -80,8 +80,6 @@ public class OtherUI : MonoBehaviour, IUIManager
 
     Transform GetElmNode(int index)
     {
-        Transform trans = scroview.content.transform;
-
         string name = string.Format("elm{0}", index);
         Transform elmNode = scroview.content.transform.Find(name);
         return elmNode;

@@ -27,7 +27,6 @@ public class SheBeiUI : MonoBehaviour, IUIManager
 
 
 
-        var cell3 = rootNode.Find("cell2");
         var time1 = rootNode.Find("cell2").Find("time1").Find("Panel");
 
         int time1Num = 5;
@@ -260,9 +259,6 @@ public class SheBeiUI : MonoBehaviour, IUIManager
     private string GetAddPosDes(int num)
     {
         TimeInfo tempTimeInfo = Game.GameDataManager.GetTimeInfo();
-        float temPer = (tempTimeInfo.year * 0.5f + 3) * 10;
-        temPer = Mathf.Min(100, temPer);
-
         int cost = GlobaleData.GetPosNumCost(num, tempTimeInfo.year);
 
         int curNum = Game.GameDataManager.GetPosNum();

@@ -262,7 +262,6 @@ public class PeopleInfo : CellDataInfo
         //入职时间 ，每一年增加内容
         int curday = Game.GameDataManager.Day;
         int deltaday = curday - EntryTime + 1;
-        int year = deltaday / 360;
 
         if (deltaday % 360 == 0)
         {
@@ -329,8 +328,6 @@ public class PeopleInfo : CellDataInfo
 
     public void ZhaoPinInitData(ZhaoPinInfo zhaopInfo, ZhaoPinResult resultinfo)
     {
-        XueLiType curXueLi = zhaopInfo.ZhaoPinXuiLiMin;
-
         PeoType = zhaopInfo.ZhaoPinPeoType;
         ZhaoPinType = zhaopInfo.ZhaoPinType;
         XueLi = resultinfo.xueli;

@@ -472,7 +472,7 @@ public class ZhaoPinInfo : CellDataInfo
     void InitOtherPeoInfo(ZhaoPinInfo zhaopInfo,ref ZhaoPinResult result)
     {
         PeopleType type = zhaopInfo.ZhaoPinPeoType;
-        if ((int)type == (int)PeopleType.chengxu)
+        if (type == PeopleType.chengxu)
         {//程序员男90 女10
             result.sex = (UnityEngine.Random.Range(0, 100) < 90)?true:false;
 

@@ -192,9 +192,7 @@ public class ZhaoPinSetUI : MonoBehaviour, IUIManager
         NumClickEvent(0);
 
         titleText.text = zhaopininfo.GetName();
-        string num2 = LgManager.GetLgById(24);
-        string v2 = string.Format("{0}", Game.GameDataManager.GetTotalHotelMoneyStr());
-        moneyText.text = v2;
+        moneyText.text = Game.GameDataManager.GetTotalHotelMoneyStr();
 
         zhaopininfo.ZhaoPinPeoType = PeopleType.chengxu;
         zhaopininfo.ZhaoPinWagesMin = 4000;

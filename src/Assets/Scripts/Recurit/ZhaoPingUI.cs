@@ -222,7 +222,6 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
         Game.GameDataManager.GetZhaoPingList(out tempList);
 
         bool isAllDep = allToggle.isOn;
-        int old_count = cellDataList.Count;
         if (isAllDep)
         {
             for (int i = 0; i < tempList.Count; ++i)
@@ -301,8 +300,8 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
 
     public void ZhaoPingPeopleBox(PeopleInfo data)
     {
-        PeopleInfo info = data as PeopleInfo;
-        curpeopleInfo = data as PeopleInfo;
+        PeopleInfo info = data;
+        curpeopleInfo = data;
         if (info == null)
         {
             return;

@@ -313,7 +313,7 @@ public class FuncUI : MonoBehaviour, IUIManager
 
             int artnum = 0;
             int codenum = 0;
-            int dtotle = info.GetPeoNum(ref artnum, ref codenum);
+            info.GetPeoNum(ref artnum, ref codenum);
 
 
             bool isshowArtRed = false;

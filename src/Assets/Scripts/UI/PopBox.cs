@@ -63,7 +63,7 @@ public class PopBox : MonoBehaviour, IUIManager {
         popBoxInfo.curNum  = Mathf.Min(popBoxInfo.curNum, popBoxInfo.maxNum);
         UpdateNum();
         if(popBoxInfo.onNumClickEvent != null){
-            popBoxInfo.onNumClickEvent((int)popBoxInfo.curNum);
+            popBoxInfo.onNumClickEvent(popBoxInfo.curNum);
         }
     }
     public void BtnClickEvent(int nType) {
@@ -79,14 +79,14 @@ public class PopBox : MonoBehaviour, IUIManager {
         popBoxInfo.curNum = popBoxInfo.minNum;
         UpdateNum();
         if(popBoxInfo.onNumClickEvent != null){
-            popBoxInfo.onNumClickEvent((int)popBoxInfo.curNum);
+            popBoxInfo.onNumClickEvent(popBoxInfo.curNum);
         }
     }
     public void MaxClickEvent(){
         popBoxInfo.curNum = popBoxInfo.maxNum;
         UpdateNum();
         if(popBoxInfo.onNumClickEvent != null){
-            popBoxInfo.onNumClickEvent((int)popBoxInfo.curNum);
+            popBoxInfo.onNumClickEvent(popBoxInfo.curNum);
         }
     }
     public void Show(PopBoxInfo info){
@@ -108,7 +108,6 @@ public class PopBox : MonoBehaviour, IUIManager {
         }
         moneyText.gameObject.SetActive(info.isShowMoney);
         if(info.isShowMoney){
-            string dsMoney = LgManager.GetLgById(46);
             moneyText.text = Game.GameDataManager.GetTotalHotelMoneyStr();
         }
 

@@ -249,7 +249,6 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
         if(curFuncType == 0){
             return;
         }else if(curFuncType == 1){
-            string projectNameStr = LgManager.GetProjectName(curProjectInfo);
             PopBoxInfo box = new PopBoxInfo(string.Empty);
             box.minNum = minnum;
             box.maxNum = maxnum;
@@ -268,9 +267,6 @@ public class ProjectDetail : MonoBehaviour, IUIManager {
     }
     string AddMulNumDes(int num, int maxnum){
         string projectNameStr = LgManager.GetProjectName(curProjectInfo);
-        PopBoxInfo box = new PopBoxInfo();
-     
-
         string res = string.Format(LgManager.GetLgById(290),num, projectNameStr,maxnum);
         return res;
     }

@@ -35,9 +35,6 @@ public class DianMingZhouEvent : GameEvent
     {
         base.Update(day);
 
-        int duration = GetDuration();
-        int whatday  = GetWhatDay(day);
-
         string tempStr = "";
             if (day % 4 == 0)
             {
@@ -114,7 +111,6 @@ public class DianMingZhouEvent : GameEvent
             }
             else
             {
-                long m    = Game.GameDataManager.HotelMoney;
                 int tempM = Random.Range(10000, 20000);
                 tempM     = Game.GameDataManager.DeductMoney2(tempM);
                 PopBoxInfo info = new PopBoxInfo("");

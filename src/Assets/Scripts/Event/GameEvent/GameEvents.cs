@@ -148,7 +148,6 @@ public class BaohufeiEvent : GameEvent
         PopBoxInfo info = new PopBoxInfo(string.Empty);
         info.title = string.Empty;
         long hotelMoney = Game.GameDataManager.HotelMoney;
-        int lvl = Game.GameDataManager.HotelLvl;
         Money = (int)(UnityEngine.Random.Range(0.05f, 0.08f) * hotelMoney);
         Money = UnityEngine.Mathf.Max(20000, Money);
         Money = UnityEngine.Mathf.Min(Money,2000000);

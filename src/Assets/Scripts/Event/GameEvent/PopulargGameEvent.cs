@@ -38,7 +38,6 @@ public class PopulargGameEvent : GameEvent
         long moneyMin   = 400000;
         long moneyMax   = 50000000;
 
-        int duration    = GetDuration();
         int whatday     = GetWhatDay(day);
         if (whatday == 1)
         {

@@ -17,7 +17,6 @@ public class UpdateStarEvent : GameEvent
     {
         base.Update(day);
         GameDataManager gdm = Game.GameDataManager;
-        int star  = gdm.HotelLvl;
 
         if(Game.GameDataManager.GetIsFinishTarget())
         {

@@ -22,7 +22,6 @@ public class XinGuanEvent : GameEvent
     public override bool Update(int day)
     {
         base.Update(day);
-        int duration = GetDuration();
         int whatday  = GetWhatDay(day);
         bool isHandle   = false;
         int XiuJiaStart = 15;
