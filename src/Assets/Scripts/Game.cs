@@ -421,7 +421,7 @@ public class Game : MonoBehaviour {
     {
         IsEnterGame = false;
         GameDataManager.OpenFile(index);
-        if(GameDataManager.GetTimeInfo().day == 30)
+        if(GameDataManager.GetTimeInfo().day == GlobaleData.MonthNum)
         {
             this.FuncUI.SetIsUseZhanZhu(true);
         }

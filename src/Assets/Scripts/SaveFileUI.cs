@@ -171,7 +171,7 @@ public class SaveFileUI : MonoBehaviour, IUIManager
         int count = Game.GameDataManager.GetFileCount();
 
         //允许的文件总数量
-        int maxCount = 20;
+        int maxCount = GlobaleData.MaxFileCount;
 
         for (int i = 0; i < count; i++)
         {

@@ -500,7 +500,7 @@ public class GameDataManager : MonoBehaviour , IGameManager
     public bool IsMonthEnd()
     {
         TimeInfo curinfo = GetTimeInfo();
-        if (curinfo.day == 30)
+        if (curinfo.day == GlobaleData.MonthNum)
         {
             return true;
         }
@@ -1097,14 +1097,14 @@ public class GameDataManager : MonoBehaviour , IGameManager
     public void AddFileCount()
     {
         fileCount++;
-        fileCount = Mathf.Min(20, fileCount);
+        fileCount = Mathf.Min(GlobaleData.MaxFileCount, fileCount);
         SaveGameBaseInfo();
 
     }
     //获取存档数量
     public int GetFileCount()
     {
-        fileCount = Mathf.Min(20, fileCount);
+        fileCount = Mathf.Min(GlobaleData.MaxFileCount, fileCount);
         return fileCount;
     }
 

@@ -79,7 +79,7 @@ public class PeopleInfo : CellDataInfo
         int curday = Game.GameDataManager.Day;
         int deltaday = curday - EntryTime + 1;
         int wages = GetWages();
-        if (deltaday /30!=0)
+        if (deltaday / GlobaleData.MonthNum != 0)
         {
             return wages;
         }
@@ -118,14 +118,14 @@ public class PeopleInfo : CellDataInfo
     {
         int curday = Game.GameDataManager.Day;
         int deltaday = curday - EntryTime + 1;
-        int year = deltaday / 360;
+        int year = deltaday / GlobaleData.YearNum;
         return year;
     }
     public int EntryMonth()
     {
         int curday = Game.GameDataManager.Day;
         int deltaday = curday - EntryTime + 1;
-        int month = deltaday / 30;
+        int month = deltaday / GlobaleData.MonthNum;
         return month;
     }
     public string GetEntryYearStr()
@@ -209,14 +209,14 @@ public class PeopleInfo : CellDataInfo
     }
     public int BirthMonth()
     {
-        int month = (BirthDay - 1) / 30+1;
+        int month = (BirthDay - 1) / GlobaleData.MonthNum + 1;
         return month;
     }
     public string GetBirthStr()
     {
         int month = BirthMonth();
 
-        int day = (BirthDay-1)% 30+1;
+        int day = (BirthDay - 1) % GlobaleData.MonthNum + 1;
 
         string str = string.Format(LgManager.GetLgById(191), month,day);
         return str;
@@ -263,14 +263,14 @@ public class PeopleInfo : CellDataInfo
         int curday = Game.GameDataManager.Day;
         int deltaday = curday - EntryTime + 1;
 
-        if (deltaday % 360 == 0)
+        if (deltaday % GlobaleData.YearNum == 0)
         {
             EntryOneYearEvent();
 
         }
         
         //出生时间
-        if (BirthDay == curday%360)
+        if (BirthDay == curday % GlobaleData.YearNum)
         {
             BirthDayEvent();
         }
@@ -354,7 +354,7 @@ public class PeopleInfo : CellDataInfo
         SurnameId = surNameId;
         NameId = nameId;
 
-        BirthDay = Random.Range(1, 360);
+        BirthDay = Random.Range(1, GlobaleData.YearNum);
     }
 
 

@@ -21,7 +21,7 @@ public class ZhaoPinInfo : CellDataInfo
 
     public int GetContinueTime()
     {
-        return 30;
+        return GlobaleData.MonthNum;
     }
 
     public PeopleType ZhaoPinPeoType

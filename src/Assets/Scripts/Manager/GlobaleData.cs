@@ -585,7 +585,7 @@ public static class GlobaleData
 
             adsXLimit = 64;
             adsYMin = 0.75f;
-            // 150 - YearNum
+            // 150 - 360
             lifeCycle = UnityEngine.Random.Range(150, YearNum);
             rateLove = 4f;
         }
@@ -615,7 +615,7 @@ public static class GlobaleData
 
             adsXLimit = 35;
             adsYMin = 0.55f;
-            // MonthNum - 120
+            // 30 - 120
             lifeCycle = UnityEngine.Random.Range(MonthNum , 120);
             rateLove = 0.1f;
         }
@@ -630,7 +630,7 @@ public static class GlobaleData
 
             adsXLimit = 40;
             adsYMin = 0.36f;
-            // MonthNum - 120
+            // 30 - 120
             lifeCycle = UnityEngine.Random.Range(MonthNum, 120);
             rateLove = 0.2f;
         }
@@ -797,6 +797,6 @@ public static class GlobaleData
 
     public static int AddXiaoLv()
     {
-        return MonthNum;
+        return 30;
     }
 }

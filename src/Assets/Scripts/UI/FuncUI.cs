@@ -133,7 +133,7 @@ public class FuncUI : MonoBehaviour, IUIManager
     }
     public void UpdateZhanZhuState()
     {
-        if (Game.GameDataManager.GetTimeInfo().day == 30 && !isUseZhanZhu)
+        if (Game.GameDataManager.GetTimeInfo().day == GlobaleData.MonthNum && !isUseZhanZhu)
         {
             zhanzhuBtn.gameObject.SetActive(true);
         }

@@ -49,7 +49,7 @@ public class PopulargGameEvent : GameEvent
                 tempMoney = moneyMax;
             
             int minProject = 0;
-            int maxProject = 11;
+            int maxProject = (int)ProjectType.ProjectType_count;
             if (day < 200)
                 popularProtype = ProjectType.xiuxian;
             else
