@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J8 公司概况, J9 存档/读档, J10 日志
+// 公司概况, 存档/读档, 日志
 [Collection("engine")]
 public class CompanySaveReportTests
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J11 事件, J14 成就
+// 事件, 成就
 [Collection("engine")]
 public class EventsAchievementsTests
 {

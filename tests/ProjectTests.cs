@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J7: 项目从立项到上架
+// 项目从立项到上架
 [Collection("engine")]
 public class ProjectTests
 {
