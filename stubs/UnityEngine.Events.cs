@@ -1,4 +1,4 @@
-// Stand-in for Unity's events, input focus and scenes (UnityEngine.Events, UnityEngine.EventSystems, UnityEngine.SceneManagement): listeners and the selected object only.
+// Stand-in for Unity's events and input focus (UnityEngine.Events, UnityEngine.EventSystems): listeners and the selected object only.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -44,9 +44,4 @@ namespace UnityEngine.EventSystems
 
         public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
     }
-}
-
-namespace UnityEngine.SceneManagement
-{
-    internal static class SceneNamespace { }
 }
