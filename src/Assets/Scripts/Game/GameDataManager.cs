@@ -149,9 +149,9 @@ public class GameDataManager : MonoBehaviour , IGameManager
     public void GetProjectInfoList(out List<CellDataInfo> list)
     {
         list = new List<CellDataInfo>();
-        foreach (Projectinfo sales_info in projectInfoList.Values)
+        foreach (Projectinfo info in projectInfoList.Values)
         {
-            list.Add(sales_info);
+            list.Add(info);
         }
     }
     //获取项目数量
@@ -903,8 +903,8 @@ public class GameDataManager : MonoBehaviour , IGameManager
             }
 
 
-            XmlNodeList xmlnodeGonglue = xmlDoc.SelectSingleNode("kakaku").ChildNodes;
-            foreach (XmlElement xe in xmlnodeGonglue)
+            XmlNodeList nodeList = xmlDoc.SelectSingleNode("kakaku").ChildNodes;
+            foreach (XmlElement xe in nodeList)
             {
                 Debug.Log("cur node :" + xe.Name);
                 if (xe.Name == "stafflist")
@@ -1047,8 +1047,8 @@ public class GameDataManager : MonoBehaviour , IGameManager
     private void OpenYuanGongList(XmlElement elm)
     {
         peopleInfoList.Clear();
-        XmlNodeList xmlnodeGonglue = elm.ChildNodes;
-        foreach (XmlElement xe in xmlnodeGonglue)
+        XmlNodeList nodeList = elm.ChildNodes;
+        foreach (XmlElement xe in nodeList)
         {
             PeopleInfo  info= new PeopleInfo();
             info.Open(xe);
@@ -1061,8 +1061,8 @@ public class GameDataManager : MonoBehaviour , IGameManager
     private void OpenProjectList(XmlElement elm)
     {
         projectInfoList.Clear();
-        XmlNodeList xmlnodeGonglue = elm.ChildNodes;
-        foreach (XmlElement xe in xmlnodeGonglue)
+        XmlNodeList nodeList = elm.ChildNodes;
+        foreach (XmlElement xe in nodeList)
         {
             Projectinfo info = new Projectinfo();
             info.Open(xe);
