@@ -298,10 +298,9 @@ public class ZhaoPingUI : MonoBehaviour, IUIManager
     {
     }
 
-    public void ZhaoPingPeopleBox(PeopleInfo data)
+    public void ZhaoPingPeopleBox(PeopleInfo info)
     {
-        PeopleInfo info = data;
-        curpeopleInfo = data;
+        curpeopleInfo = info;
         if (info == null)
         {
             return;
